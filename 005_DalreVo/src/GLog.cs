@@ -40,5 +40,36 @@ namespace DalreVo
                 }
             }
         }
+
+        /// <summary>
+        /// Writes a reply or message as text (UTF-8) to fileName beside the exe, replacing the
+        /// file, so the till or a person can read the last one back. Errors are swallowed.
+        /// </summary>
+        public static void WTxtByControl(string content, string fileName)
+        {
+            WTxt(content, fileName, System.Text.Encoding.UTF8);
+        }
+
+        /// <summary>
+        /// As WTxtByControl, in ASCII (the QR text files the till exchanges).
+        /// </summary>
+        public static void WTxtASCII(string content, string fileName)
+        {
+            WTxt(content, fileName, System.Text.Encoding.ASCII);
+        }
+
+        private static void WTxt(string content, string fileName, System.Text.Encoding enc)
+        {
+            lock (obLock)
+            {
+                try
+                {
+                    File.WriteAllText(Path.Combine(Application.StartupPath, fileName), content ?? "", enc);
+                }
+                catch
+                {
+                }
+            }
+        }
     }
 }

@@ -93,6 +93,11 @@ namespace DalreVo
          /// <summary>
          /// testbeforepay corresponds to the TestBeforePay request and response timing class.
          /// </summary>
-         pay, refund, payquery, testbeforepay
+         pay, refund, payquery, testbeforepay,
+         /// <summary>
+         /// QuariRel's wait dialog: pay3query polls a DPPay order; none runs a single call
+         /// (QueryCore, ConfirmOrder) without showing the dialog.
+         /// </summary>
+         pay3query, none
      }
 }
