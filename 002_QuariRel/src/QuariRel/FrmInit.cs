@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using PrivaTro;
 using Newtonsoft.Json;
 using System.Text;
+using DalreVo;
 
 namespace QuariRel
 {
@@ -306,10 +307,11 @@ namespace QuariRel
                     if (resultdata.code == 200 || resultdata.code == 1350)
                     {
                         // The content is keyed by the serial number. The single-voucher object is
-                        // cut out of it by position rather than parsed as a whole, so it relies on
-                        // the exact text layout of the response.
+                        // cut out of it by position (from after "serial": to the brace before the
+                        // last one) rather than parsed as a whole, so it relies on the exact text
+                        // layout of the response.
                         int iFirst = resultdata.content.IndexOf(serialNumber) + serialNumber.Length + 2;
-                        string _content = resultdata.content.Substring(iFirst, resultdata.content.LastIndexOf("}") - iFirst - 1);
+                        string _content = resultdata.content.Substring(iFirst, resultdata.content.LastIndexOf("}") - iFirst);
                         simpleconsumeSingleResult content = JsonConvert.DeserializeObject<simpleconsumeSingleResult>(_content);
                         SIIniFile.SetLocalSysParam(GM.SecName, "code", content.code.ToString(), GM.ResultIniFullName);
                         SIIniFile.SetLocalSysParam(GM.SecName, "message", content.message, GM.ResultIniFullName);
@@ -414,12 +416,12 @@ namespace QuariRel
                 else if (GM.interface_type == 8)//主动查询交易
                 {
                     FrmMain.payinfo.vendorOrderId = SIIniFile.GetLocalSysParam(GM.SecName, "vendorOrderId", "", GM.InputIniFullName);
-                    // Blocks until the wait dialog closes. A refund status of 退款成功 is the only
-                    // outcome that counts as success.
+                    // Blocks until the wait dialog closes. A paid order (trade status SUCCESS) is
+                    // the only outcome that counts as success.
                     FrmWaitWx frmQuery = new FrmWaitWx(MyTradeType.pay3query);
                     frmQuery.TopMost = true;
                     frmQuery.ShowDialog();
-                    if (frmQuery.refund_status == FrmWaitWx.en_refund_status.退款成功)
+                    if (frmQuery.trade_status == wxpay_trade_state.SUCCESS)
                     {
                         FrmMain._isCancel = false;
                         frm.EnvExit();

@@ -38,7 +38,7 @@ namespace QuariRel
             this.label2 = new System.Windows.Forms.Label();
             this.lblDetail = new System.Windows.Forms.LinkLabel();
             this.lblCopy = new System.Windows.Forms.LinkLabel();
-            this.numKeyBoard1 = new QuariRel.NumKeyBoard();
+            this.numKeyBoard1 = new DalreVo.NumKeyBoard();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -185,7 +185,7 @@ namespace QuariRel
         private System.Windows.Forms.TextBox txtAmt;
         private System.Windows.Forms.TextBox txtBarCode;
         private System.Windows.Forms.Label label1;
-        private NumKeyBoard numKeyBoard1;
+        private DalreVo.NumKeyBoard numKeyBoard1;
         private System.Windows.Forms.TextBox lblMessage;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Label label2;

@@ -6,6 +6,7 @@ using System.IO;
 using Newtonsoft.Json;
 using System.Net;
 using PrivaTro;
+using DalreVo;
 
 namespace QuariRel
 {
@@ -266,7 +267,7 @@ namespace QuariRel
                 fw1.TopMost = true;
                 fw1.ShowDialog();
                 this.TopMost = true;
-                if (fw1.refund_status == wxpay_trade_state.SUCCESS)
+                if (fw1.refund_status == FrmWaitWx.en_refund_status.退款成功)
                 {
                     _isCancel = false;
                     EnvExit();
