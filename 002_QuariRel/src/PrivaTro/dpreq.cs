@@ -21,7 +21,7 @@ namespace PrivaTro
     public class ResultData
     {
         public int code { get; set; }
-        public string message { get; set; }
+        public string msg { get; set; }
         public string content { get; set; }
     }
 }

@@ -26,10 +26,9 @@ namespace PrivaTro
     /// </summary>
     public enum content_verifyStatus
     {
-        未验证 = 0,
+        失败 = 0,
         成功 = 1,
-        失败 = 2,
-        订单已消费 = 3
+        订单已消费 = 2
     }
 
     /// <summary>
@@ -47,7 +46,8 @@ namespace PrivaTro
         public string dpActivityAmount { get; set; }
         public string vendorNoDiscountAmount { get; set; }
         public huiStatus status { get; set; }
-        public content_verifyStatus verifyStatus { get; set; }
+        /// <summary>0 not verified, 1 verified.</summary>
+        public int verifyStatus { get; set; }
     }
 
     public class vendorOrderInfo

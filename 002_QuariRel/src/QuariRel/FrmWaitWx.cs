@@ -231,7 +231,7 @@ namespace QuariRel
             catch (Exception ex) { GLog.WLog("DPPay回复无法解析:" + ex.Message); }
             if (rd == null || (rd.code != 200 && rd.code != 1350))
             {
-                LabelReturnMsg = "失败:" + (rd == null ? "未能连接到服务。" : rd.code + " " + rd.message);
+                LabelReturnMsg = "失败:" + (rd == null ? "未能连接到服务。" : rd.code + " " + rd.msg);
                 Close();
                 return;
             }
