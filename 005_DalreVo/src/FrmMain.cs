@@ -365,6 +365,9 @@ namespace DalreVo
             this.InitializeComponent();
             GLog.WLog("FrmMain");
             this.payinfo = inpayinfo;
+            GParam.ResultIniFullName = Path.Combine(Application.StartupPath, GParam.ResultIniName);
+            GParam.InputTXTFullName = Path.Combine(Application.StartupPath, GParam.InputTXTName);
+            GParam.LastQueryOrderIniFname = Path.Combine(Application.StartupPath, GParam.LastQueryOrderIni);
 
 
             this._isCancel = true;
@@ -803,7 +806,7 @@ namespace DalreVo
                 // A refund gets a single attempt: any result other than success closes the form as
                 // cancelled. The reason is also shown in a message box, since the form closes
                 // right after.
-                if (fq.refund_status == wxpay_refund_status.SUCCESS)
+                if (fq.refund_status == wxpay_refund_status.SUCCES)
                 {
                     this._isCancel = false;
                     EnvExit();
@@ -1433,7 +1436,7 @@ namespace DalreVo
                     {
                         this.RT.total_fee = SIString.TryInt(wpri.total_fee);
                     }
-                    fqB._isCancel = false;
+                    this._isCancel = false;
 
                 }
                 if (!string.IsNullOrEmpty(wpri.err_code))

@@ -309,7 +309,7 @@ namespace DalreVo
                     pnlMain.Location = new Point(x, y);
                 }
 
-                if (_TradeType == MyTradeType.TransUnion)
+                if (_TradeType == MyTradeType.pay)
                 {
                     this.lblLoading.Text = "正在创建交易，请稍等";
                 }
@@ -337,7 +337,7 @@ namespace DalreVo
                     lblCloseWhenPay.Visible = false;
                 }
                 this.timer1.Enabled = true;
-                if (_TradeType == MyTradeType.TransUnion)
+                if (_TradeType == MyTradeType.pay)
                 {
                     this.bwTrans.RunWorkerAsync();
                 }

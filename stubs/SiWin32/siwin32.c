@@ -212,8 +212,18 @@ int SetForegroundWindow(intptr_t hwnd)
 {
     Display *d = dpy();
     if (!d || !hwnd) return 0;
+    /* Asks the window manager to activate it (EWMH), as the toolkit itself does; forcing the
+       input focus behind the toolkit's back would confuse its idea of the active form. */
+    XEvent ev;
+    memset(&ev, 0, sizeof ev);
+    ev.xclient.type = ClientMessage;
+    ev.xclient.window = (Window)hwnd;
+    ev.xclient.message_type = XInternAtom(d, "_NET_ACTIVE_WINDOW", False);
+    ev.xclient.format = 32;
+    ev.xclient.data.l[0] = 1; /* from an application */
+    ev.xclient.data.l[1] = CurrentTime;
+    XSendEvent(d, DefaultRootWindow(d), False, SubstructureRedirectMask | SubstructureNotifyMask, &ev);
     XRaiseWindow(d, (Window)hwnd);
-    XSetInputFocus(d, (Window)hwnd, RevertToParent, CurrentTime);
     XFlush(d);
     return 1;
 }
