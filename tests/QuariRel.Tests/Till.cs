@@ -7,6 +7,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Newtonsoft.Json.Linq;
+
+// The jobs share one X display (xdotool types into whatever has the focus): one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace QuariRel.Tests
 {
@@ -39,15 +43,36 @@ namespace QuariRel.Tests
             catch (SocketException) { return false; }
         }
 
-        /// <summary>Runs one job; "keys" fills [DPPay]; "whileOpen" acts on the window (xdotool).</summary>
+        /// <summary>Runs one DPPay job; "keys" fills [DPPay]; "whileOpen" acts on the window (xdotool).</summary>
         public Dictionary<string, string> Run(string keys, Action whileOpen = null, string arg = "127.0.0.1")
         {
             File.WriteAllText(Path.Combine(Dir, "DPPayInput.ini"), "[DPPay]\r\n" + keys.Replace(";", "\r\n") + "\r\n");
-            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "QuariRel.exe") + "\" " + arg) { WorkingDirectory = Dir, UseShellExecute = false});
+            Start("QuariRel.exe", arg, whileOpen);
+            return Ini("DPPayResult.ini");
+        }
+
+        /// <summary>Runs examples/Till for WeChat with [Wxpay] filled from "keys"; returns what Main returned.</summary>
+        public JObject Wx(string keys, Action whileOpen = null)
+        {
+            File.Delete(Path.Combine(Dir, "WxpayResult.ini"));
+            File.WriteAllText(Path.Combine(Dir, "TillInput.ini"), "[Wxpay]\r\napp_name=POS\r\nsoftdog_id=12345678\r\nbranch_no=01\r\nmch_id=1900000109\r\nbody=条码支付-test\r\n"
+                + keys.Replace(";", "\r\n") + "\r\n");
+            return JObject.Parse(Start("Till.exe", "Wxpay TillInput.ini", whileOpen));
+        }
+
+        string Start(string exe, string args, Action whileOpen)
+        {
+            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, exe) + "\" " + args) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardOutput = true });
+            var output = p.StandardOutput.ReadToEndAsync();
             whileOpen?.Invoke();
-            if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException("QuariRel did not end"); }
-            string result = Path.Combine(Dir, "DPPayResult.ini");
-            return File.Exists(result) ? File.ReadAllLines(result).Where(l => l.Contains("="))
+            if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException(exe + " did not end"); }
+            return output.Result;
+        }
+
+        public Dictionary<string, string> Ini(string name)
+        {
+            string file = Path.Combine(Dir, name);
+            return File.Exists(file) ? File.ReadAllLines(file).Where(l => l.Contains("="))
                 .ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1)) : new Dictionary<string, string>();
         }
 
@@ -58,10 +83,16 @@ namespace QuariRel.Tests
                 wc.UploadString("http://127.0.0.1:18711/control/" + name, json);
         }
 
-        /// <summary>Types into the window titled title and presses the keys (xdotool).</summary>
+        public static string Paid(string key, string value)
+        {
+            Control("paid", "{\"" + key + "\":\"" + value + "\"}");
+            return value;
+        }
+
+        /// <summary>Types into the window whose title starts with title and presses the keys (xdotool).</summary>
         public static void Xdo(string title, string text, params string[] keys)
         {
-            for (int i = 0; i < 100 && !Tool("search --name . getwindowname %@").Split('\n').Contains(title); i++) Thread.Sleep(100);
+            for (int i = 0; i < 100 && !Tool("search --name . getwindowname %@").Split('\n').Any(l => l.StartsWith(title)); i++) Thread.Sleep(100);
             Thread.Sleep(300);
             if (text != null) Tool("type --delay 30 " + text);
             foreach (string k in keys) { Thread.Sleep(300); Tool("key " + k); }
