@@ -27,7 +27,7 @@ namespace QuariRel.Tests
         {
             string code = "13" + Flow + "010000000000";
             JObject r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "01;total_fee=300",
-                () => { Till.Xdo(Window, code, "Return"); Till.Paid("auth_code", code); });
+                () => { Till.Xdo(Window, code, "Return"); Till.Xdo("处理中", null); Till.Paid("auth_code", code); });
             Assert.Equal(new object[] { 1, 300, code }, new object[] { (int)r["wxpay_tradeflag"], (int)r["total_fee"], (string)r["auth_code"] });
         }
 
