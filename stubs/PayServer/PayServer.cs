@@ -5,6 +5,15 @@
 // answers from them; request_data sealed by the RsaHelper stand-in is opened with StandInKey.
 // It is a billing service: an order stays unpaid and a voucher unknown unless a test's own call to
 // /control/paid or /control/voucher says otherwise.
+//
+// Start: mono PayServer.exe [--userpaying-polls N]   (N: WeChat queries answering USERPAYING before NOTPAY, default 3)
+// Control, on any of the three ports (query string or form fields):
+//   POST /control/paid?out_trade_no=K[&amount=A]  order number K (WeChat/Alipay out_trade_no, old Alipay flow_no,
+//                                                 Dianping vendorOrderId) is paid, now or when it is made
+//   POST /control/paid?auth_code=C                every order paid with customer code C is paid
+//   POST /control/voucher?serial=S[&price=P&marketPrice=M]  Dianping voucher S is issued and unused
+//   GET  /control/orders                          the orders kept, as JSON
+//   POST /control/reset                           forget everything
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -264,7 +273,7 @@ namespace PayServer
                         return AliOk(resp, o, "qr_code", "http://" + host + ":18911/PayServer/qr/" + o.TradeNo);
                     if (o.State == "PAID") return AliOk(resp, o, "gmt_payment", o.PaidAt.ToString("yyyy-MM-dd HH:mm:ss"));
                     if (o.State == "CLOSED") return AliErr(resp, "40004", "ACQ.TRADE_HAS_CLOSE", "交易已经关闭");
-                    return Json(O(resp, O("code", "10003", "msg", "等待用户付款", "trade_no", o.TradeNo, "out_trade_no", o.Key, "total_amount", Money(o.Amount))));
+                    return Json(O(resp, O("code", "10003", "msg", "等待用户付款", "trade_no", o.TradeNo, "out_trade_no", o.Key, "total_amount", Money(o.Amount)), "sign", ""));
                 case "AlipayV2query":
                     if (o == null) return AliErr(resp, "40004", "ACQ.TRADE_NOT_EXIST", "交易不存在");
                     return AliOk(resp, o, "trade_status", AliState(o));
@@ -403,8 +412,7 @@ namespace PayServer
                 case "uploadShopMapping": // dpShopId, vendorShopId, shopAccountId
                     string dp = First(At(p, 0), NZ(S(cv, "dpShopId"))), vendor = First(At(p, 1), NZ(S(cv, "vendorShopId")));
                     if (dp == "" || vendor == "") throw new BadRequest("缺少 dpShopId 或 vendorShopId");
-                    JObject shop = O("dpShopId", long.Parse(dp), "vendorShopId", long.Parse(vendor),
-                        "shopAccountId", long.Parse(First(At(p, 2), NZ(S(cv, "shopAccountId")), "0")),
+                    JObject shop = O("dpShopId", Id(dp), "vendorShopId", Id(vendor), "shopAccountId", Id(First(At(p, 2), NZ(S(cv, "shopAccountId")), "0")),
                         "shopName", S(cv, "shopName"), "shopAddress", S(cv, "shopAddress"), "phone", S(cv, "phone"), "status", 1);
                     Shops[vendor] = shop;
                     content = O("successfullyUploadedShops", new JArray(shop), "failedUploadedShops", new JArray());
@@ -508,6 +516,13 @@ namespace PayServer
         static List<string> Ids(JToken list)
         {
             return list is JArray ? list.Select(x => x.ToString()).ToList() : new List<string>();
+        }
+
+        static long Id(string s)
+        {
+            long id;
+            if (!long.TryParse(s, out id)) throw new BadRequest("编号无效: " + s);
+            return id;
         }
 
         static string NZ(string s)
