@@ -584,7 +584,7 @@ namespace DRAVAREX
         {
             string sMsg;
             var psStyle = new StringBuilder();
-            var infoTest1 = EvmetorFileAccess.GetTaskById(10, out sMsg) as List<Printer.Printer.PirntCommands>;
+            var infoTest1 = EvmetorFileAccess2.GetTaskById(10, out sMsg) as List<Printer.Printer.PirntCommands>;
 
             // Only commands marked as content are joined into the displayed text.
             foreach (var cmd in infoTest1)

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using CDT.SM;
 using System.Security;
 using System.Security.Cryptography;
 

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Xml.Linq;
+using DRAVAREX.DAL;
 
 namespace DRAVAREX.BLL
 {

@@ -94,7 +94,7 @@ namespace DRAVAREX.BLL
                 if (encodeString == null || encodeString.Count() == 0 || encodeString.FirstOrDefault().ToString().Length < 16)
                 {
                     DateTime now = DateTime.Now; 
-                    DRAVAREX.Printer.EvmetorFileAccess.WriteLogs(now.ToString("yyyy-MM-dd HH:mm:ss") + "     未找到对应的外送打印明细，序号：" + IntFlowID.ToString());
+                    DRAVAREX.Printer.EvmetorFileAccess2.WriteLogs(now.ToString("yyyy-MM-dd HH:mm:ss") + "     未找到对应的外送打印明细，序号：" + IntFlowID.ToString());
                     string str_update = string.Format(" update cybr_u_cp set ch_flag = 'W' where int_flowID = {0}", IntFlowID);
                     newDb.ExecuteCommand(str_update);
                     return false;
@@ -105,7 +105,7 @@ namespace DRAVAREX.BLL
                 if (result == null || result.Count() == 0)
                 {
                     DateTime now = DateTime.Now; 
-                    DRAVAREX.Printer.EvmetorFileAccess.WriteLogs(now.ToString("yyyy-MM-dd HH:mm:ss") + "     外送明细解密失败，序号：" + IntFlowID.ToString());
+                    DRAVAREX.Printer.EvmetorFileAccess2.WriteLogs(now.ToString("yyyy-MM-dd HH:mm:ss") + "     外送明细解密失败，序号：" + IntFlowID.ToString());
                     string str_update = string.Format(" update cybr_u_cp set ch_flag = 'W' where int_flowID = {0}", IntFlowID);
                     newDb.ExecuteCommand(str_update);
                     return false;
@@ -128,7 +128,7 @@ namespace DRAVAREX.BLL
                 else
                 {
                     // A mismatch logs the decoded text and marks the task 'W'.
-                    DRAVAREX.Printer.EvmetorFileAccess.WriteLogs("外送明细解密验证失败，序号：" + IntFlowID.ToString() + ",解密后字符：" + decode); 
+                    DRAVAREX.Printer.EvmetorFileAccess2.WriteLogs("外送明细解密验证失败，序号：" + IntFlowID.ToString() + ",解密后字符：" + decode); 
                     string str_update = string.Format(" update cybr_u_cp set ch_flag = 'W' where int_flowID = {0}", IntFlowID);
                     newDb.ExecuteCommand(str_update);
                     return false;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CalleZa.Linq.LinqSample;
 using PrinterMOD;
-using DAL;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;

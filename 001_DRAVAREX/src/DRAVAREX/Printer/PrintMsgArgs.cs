@@ -1,4 +1,5 @@
 using System;
+using static DRAVAREX.Printer.Printer;
 
 namespace DRAVAREX.Printer
 {
@@ -14,4 +15,9 @@ namespace DRAVAREX.Printer
         public DateTime ExecteTime { get; set; }
         public string CommandName { get; set; }
     }
+
+    /// <summary>
+    /// Listener for printer status messages (Printer.StateDel, PrinterSheetTaskManager).
+    /// </summary>
+    public delegate void PrinterStateDel(PrintMsgArgs args);
 }

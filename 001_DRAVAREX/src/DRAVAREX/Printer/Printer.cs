@@ -23,6 +23,15 @@ namespace DRAVAREX.Printer
             public string CommandStyle { get; set; }
         }
 
+        /// <summary>
+        /// Kind of a status message. Files outside this class reach it by `using static
+        /// DRAVAREX.Printer.Printer;`, so Printer.PrintMsgType and PrintMsgType name one type.
+        /// </summary>
+        public enum PrintMsgType
+        {
+            Msg, SmallMsg, ErrorMsg, ConnectErrorMsg, SendMsg, SendContent, Content, SystemMsg, SystemError, Unrecognized
+        }
+
 
         protected DRAVAREX.StateOperation.打印机状态机 当前打印机打印流;
         protected DRAVAREX.StateOperation.打印机指令集合 当前打印机指令;

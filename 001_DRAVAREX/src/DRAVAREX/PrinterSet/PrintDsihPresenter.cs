@@ -1,5 +1,4 @@
 using DRAVAREX.Common;
-using DRAVAREX.DALSQL;
 using PrinterMOD;
 using Printer;
 using System.Data;

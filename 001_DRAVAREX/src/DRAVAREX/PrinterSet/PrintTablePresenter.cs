@@ -17,7 +17,7 @@ namespace DRAVAREX.PrinterSet
 
         public void InitForm()
         {
-            Printer.ProjectSet projectset = new Printer.ProjectSet();
+            global::Printer.ProjectSet projectset = new global::Printer.ProjectSet();
             // The list of printing projects is mapped to id and name pairs for the selection list.
             // int_id is the key, and vch_name is what is shown.
             view.SetPrinterProject(projectset.All().Select(query => new DRAVAREX.Common.initData(query.int_id, query.vch_name)).ToList());

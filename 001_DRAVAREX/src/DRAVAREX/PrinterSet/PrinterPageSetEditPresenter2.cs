@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using DRAVAREX.BLL;
+using DRAVAREX.DAL;
 namespace DRAVAREX.PrinterSet
 {
     /// <summary>

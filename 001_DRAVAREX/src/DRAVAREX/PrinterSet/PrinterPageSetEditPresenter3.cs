@@ -1,8 +1,7 @@
 using System;
 using System.Xml.Linq;
 using DRAVAREX.BLL;
-using DRAVAREX.BLL.CommonLib;
-using DRAVAREX.MODEL;
+using DRAVAREX.DAL;
 
 namespace DRAVAREX.PrinterSet
 {

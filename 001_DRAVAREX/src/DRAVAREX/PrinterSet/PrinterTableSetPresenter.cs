@@ -50,9 +50,9 @@ namespace DRAVAREX.PrinterSet
             dic.Add(0, "");
             using (PrinterSetContext db = new PrinterSetContext())
             { 
-                var query = from p in db.cybr_cp_project select p;
+                var projectQuery = from p in db.cybr_cp_project select p;
                 //初始化托数据
-                var prolst = query.ToDictionary((o) => { return o.int_id; }, (o) => { return (o.vch_name ?? ""); });
+                var prolst = projectQuery.ToDictionary((o) => { return o.int_id; }, (o) => { return (o.vch_name ?? ""); });
                 foreach (var e in prolst)
                 {
                     dic.Add(e.Key, e.Value);
@@ -128,9 +128,9 @@ namespace DRAVAREX.PrinterSet
             dic.Add(0, "");
             using (PrinterSetContext db = new PrinterSetContext())
             {
-                var query = from p in db.cybr_cp_project select p;
+                var projectQuery = from p in db.cybr_cp_project select p;
                 //初始化托数据
-                var prolst = query.ToDictionary((o) => { return o.int_id; }, (o) => { return (o.vch_name ?? ""); });
+                var prolst = projectQuery.ToDictionary((o) => { return o.int_id; }, (o) => { return (o.vch_name ?? ""); });
                 foreach (var e in prolst)
                 {
                     dic.Add(e.Key, e.Value);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using System.Data.Linq;
 using System.Linq.Expressions;
+using DynamicQueryable = System.Linq.Dynamic.Core.DynamicQueryableExtensions;
 using System.Reflection;
 
 namespace CalleZa.Linq.LinqSample
