@@ -4,8 +4,8 @@ namespace PrinterMOD {
 	using System;
 
 	/// <summary>
-	/// Table zones (cybr_bt_table_area.ch_areano) that belong to one kitchen area
-	/// (cybr_cp_area.int_areaid). int_id is an identity, so new rows get theirs from the database.
+	/// A table zone (cybr_bt_table_area.ch_areano) in a kitchen area (cybr_cp_area.int_areaid),
+	/// keyed by both, and the printer project (cybr_cp_project.int_id) of that zone; 0 for none.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.cybr_cp_area_detail")]
 	public class cybr_cp_area_detail : INotifyPropertyChanging, INotifyPropertyChanged {
@@ -21,7 +21,7 @@ namespace PrinterMOD {
 		public cybr_cp_area_detail() {
 		}
 
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_int_id", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_int_id", DbType="Int NOT NULL")]
 		public int int_id {
 			get {
 				return this._int_id;
@@ -35,7 +35,7 @@ namespace PrinterMOD {
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_int_areaid", DbType="Int NOT NULL")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_int_areaid", DbType="Int NOT NULL", IsPrimaryKey=true)]
 		public int int_areaid {
 			get {
 				return this._int_areaid;
@@ -49,7 +49,7 @@ namespace PrinterMOD {
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ch_areano", DbType="Char(2) NOT NULL", CanBeNull=false)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ch_areano", DbType="Char(2) NOT NULL", CanBeNull=false, IsPrimaryKey=true)]
 		public string ch_areano {
 			get {
 				return this._ch_areano;
