@@ -14,6 +14,7 @@ using PrinterMOD;
 using DRAVAREX.BLL;
 using DRAVAREX.Common;
 using DRAVAREX.Printer;
+using static DRAVAREX.Printer.Printer;
 using DRAVAREX.PrinterSet;
 using DRAVAREX.StateOperation;
 

@@ -1,4 +1,5 @@
 using DRAVAREX.Printer;
+using static DRAVAREX.Printer.Printer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Evmetor.Util;
+using static DRAVAREX.Printer.Printer;
 
 namespace DRAVAREX.Printer
 {

@@ -11,6 +11,7 @@ using PrinterMOD;
 using System.Threading;
 using DRAVAREX.Common;
 using Evmetor.Util;
+using static DRAVAREX.Printer.Printer;
 namespace DRAVAREX.Printer
 {
     public class PrinterSheetTaskManager
