@@ -282,6 +282,18 @@ namespace SqlServerStandIn
                     return true;
                 case "EXEC":
                 case "EXECUTE":
+                    if (second == "(")
+                    {
+                        // exec(@sql): the text is built in SQL and run as a batch of its own.
+                        string text;
+                        try
+                        {
+                            using (MySqlCommand cmd = Command("SELECT " + TSql.Translate(t.Skip(1).ToList()), ps))
+                                text = Convert.ToString(cmd.ExecuteScalar());
+                        }
+                        catch (MySqlException ex) { Error(w, ex); return false; }
+                        return RunText(text, ps, w, doneToken);
+                    }
                     w.Error(2812, "Could not find stored procedure '" + second + "'.");
                     return false;
             }

@@ -190,6 +190,7 @@ namespace SqlServerStandIn
                     bool goesOn = false;
                     if (w == "SELECT" && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT"))) goesOn = true;
                     else if (w == "SELECT" && kind == "INSERT" && !seenValues && !seenSelect) { goesOn = true; seenSelect = true; }
+                    else if (w == "SELECT" && kind == "CREATE" && !seenSelect) { goesOn = true; seenSelect = true; }
                     else if (w == "SET" && kind == "UPDATE" && !seenSet) { goesOn = true; seenSet = true; }
                     else if ((w == "ALTER" || w == "DROP" || w == "CREATE") && !(next != null && DdlObjects.Contains(next.Text))) goesOn = true;
                     else if ((w == "DELETE" || w == "UPDATE") && prev.Is("ON")) goesOn = true;
@@ -305,10 +306,22 @@ namespace SqlServerStandIn
                             if (lim != null) Append(sb, "LIMIT " + lim);
                             Append(sb, ")"); continue;
                         }
+                        // '+' beside a string literal joins strings (PIPES_AS_CONCAT is on).
+                        if (k.Text == "+" && ((i > from && t[i - 1].Kind == TokKind.Str) || (next != null && next.Kind == TokKind.Str)))
+                        { Append(sb, "||"); continue; }
                         Append(sb, k.Text);
                         continue;
                 }
                 // Words.
+                if (up == "SYS" && next != null && next.IsP(".") && i + 2 < to && t[i + 2].Is("dm_tran_locks"))
+                {
+                    // The locks that hold up other transactions, by the MariaDB connection holding them.
+                    Append(sb, "(SELECT x.trx_mysql_thread_id AS request_session_id, l.lock_table AS resource_associated_entity_id, " +
+                               "'OBJECT' AS resource_type FROM information_schema.INNODB_LOCKS l " +
+                               "JOIN information_schema.INNODB_TRX x ON x.trx_id = l.lock_trx_id) AS dm_tran_locks");
+                    i += 2;
+                    continue;
+                }
                 bool call = next != null && next.IsP("(");
                 if (up == "TOP")
                 {
@@ -319,7 +332,7 @@ namespace SqlServerStandIn
                     limits.Pop(); limits.Push(n);
                     continue;
                 }
-                if (call && (up == "CONVERT" || up == "CAST" || up == "OBJECT_ID" || up == "OBJECT_NAME" || up == "DATEADD" || up == "DATEDIFF"))
+                if (call && (up == "CONVERT" || up == "CAST" || up == "UNICODE" || up == "OBJECT_ID" || up == "OBJECT_NAME" || up == "DATEADD" || up == "DATEDIFF"))
                 {
                     int close = MatchParen(t, i + 1);
                     List<int[]> a = Args(t, i + 1, close);
@@ -453,6 +466,8 @@ namespace SqlServerStandIn
                         }
                         return Sub(t, a[0][0], a[0][1], ddl);
                     }
+                case "UNICODE":
+                    return "ORD(CONVERT(" + Sub(t, a[0][0], a[0][1], ddl) + " USING ucs2))";
                 case "OBJECT_NAME":
                     return "SUBSTRING_INDEX(REPLACE(" + Sub(t, a[0][0], a[0][1], ddl) + ", '`', ''), '.', -1)";
                 case "DATEADD":

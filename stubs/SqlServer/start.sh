@@ -19,7 +19,7 @@ if [ ! -d "$STATE/data/mysql" ]; then
   mariadb-install-db --no-defaults --datadir="$STATE/data" $USEROPT --auth-root-authentication-method=normal >"$STATE/install.log" 2>&1
 fi
 mariadbd --no-defaults --datadir="$STATE/data" --socket="$STATE/mariadb.sock" --port="$MYPORT" \
-  --bind-address=127.0.0.1 --pid-file="$STATE/mariadb.pid" --lower-case-table-names=1 \
+  --bind-address=127.0.0.1 --pid-file="$STATE/mariadb.pid" --lower-case-table-names=1 --skip-name-resolve \
   --character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci $USEROPT >"$STATE/mariadb.log" 2>&1 &
 i=0
 until mariadb --no-defaults -S "$STATE/mariadb.sock" -uroot -e "select 1" >/dev/null 2>&1; do
@@ -29,6 +29,7 @@ mariadb --no-defaults -S "$STATE/mariadb.sock" -uroot <<SQL
 DROP DATABASE IF EXISTS $DB;
 CREATE DATABASE $DB CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
 CREATE USER IF NOT EXISTS 'tills'@'127.0.0.1' IDENTIFIED BY 'tills';
+GRANT PROCESS ON *.* TO 'tills'@'127.0.0.1';
 GRANT ALL PRIVILEGES ON $DB.* TO 'tills'@'127.0.0.1';
 SQL
 
