@@ -42,15 +42,25 @@ namespace SqlServerStandIn
                     if (msg == null) break;
                     if ((status & 0x18) != 0) ResetSession();
                     TdsWriter w = new TdsWriter();
-                    switch (type)
+                    try
                     {
-                        case PacketType.PreLogin: PreLogin(w); break;
-                        case PacketType.Login7: if (!Login(msg, w)) { channel.Send(PacketType.Reply, w.ToArray()); return; } break;
-                        case PacketType.SqlBatch: Batch(msg, w); break;
-                        case PacketType.Rpc: Rpc(msg, w); break;
-                        case PacketType.Transaction: Transaction(msg, w); break;
-                        case PacketType.Attention: w.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
-                        default: w.Error(4002, "The incoming tabular data stream (TDS) protocol stream is incorrect."); w.Done(0xFD, TdsWriter.DoneError, 0, 0); break;
+                        switch (type)
+                        {
+                            case PacketType.PreLogin: PreLogin(w); break;
+                            case PacketType.Login7: if (!Login(msg, w)) { channel.Send(PacketType.Reply, w.ToArray()); return; } break;
+                            case PacketType.SqlBatch: Batch(msg, w); break;
+                            case PacketType.Rpc: Rpc(msg, w); break;
+                            case PacketType.Transaction: Transaction(msg, w); break;
+                            case PacketType.Attention: w.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
+                            default: throw new NotSupportedException("TDS packet type " + type);
+                        }
+                    }
+                    catch (Exception ex) when (!(ex is System.IO.IOException))
+                    {
+                        // Anything this stand-in cannot do comes back as an error, never as a hang.
+                        w = new TdsWriter();
+                        w.Error(50000, ex.Message);
+                        w.Done(0xFD, TdsWriter.DoneError, 0, 0);
                     }
                     channel.Send(PacketType.Reply, w.ToArray());
                 }
@@ -87,7 +97,6 @@ namespace SqlServerStandIn
 
         bool Login(byte[] msg, TdsWriter w)
         {
-            TdsReader r = new TdsReader(msg);
             int packetSize = BitConverter.ToInt32(msg, 8);
             string database = Field(msg, 68);
             MySqlConnectionStringBuilder cs = new MySqlConnectionStringBuilder(mariaDb);
