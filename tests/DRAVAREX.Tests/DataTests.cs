@@ -17,7 +17,7 @@ namespace DRAVAREX.Tests
         public void ProjectSet_inserts_reads_resets_print_state_updates_and_deletes()
         {
             ProjectSet set = new ProjectSet();
-            set.Add(new cybr_cp_project { int_id = 901, vch_name = "热菜", ch_prnstate = "1", ch_printer_mode = '2', ch_ipaddress = "127.0.0.2" });
+            set.Add(new cybr_cp_project { int_id = 901, vch_name = "热菜", ch_prnstate = "1", ch_printer_mode = '2', ch_ipaddress = "127.0.0.2", ch_cp_print = 'Y', ch_out_print = 'N' });
             Assert.True(set.IsExistProject(901));
 
             set.ReSetPrintState(901, 0);
@@ -64,12 +64,12 @@ namespace DRAVAREX.Tests
         public void Table_printer_setting_follows_isprint()
         {
             ProjectTableSet tables = new ProjectTableSet();
-            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T01", int_id = 1, isprint = false });
+            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T001", int_id = 1, isprint = false });
             Assert.Empty(tables.All());
-            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T01", int_id = 1, isprint = true });
-            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T01", int_id = 2, isprint = true });
+            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T001", int_id = 1, isprint = true });
+            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T001", int_id = 2, isprint = true });
             Assert.Equal(2, tables.All().Single().int_id);
-            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T01", isprint = false });
+            tables.InsertOrUpdate(new cybr_cp_table_print { ch_tableno = "T001", isprint = false });
             Assert.Empty(tables.All());
         }
 
@@ -77,19 +77,19 @@ namespace DRAVAREX.Tests
         public void Kitchen_tasks_pending_recent_old_and_take_out_check()
         {
             PrintTaskMaster tasks = new PrintTaskMaster();
-            tasks.Add(new cybr_u_cp { int_print_id = 1, ch_flag = '0', ch_tableno = "T01", ch_billno = "B0001", vch_type = "1", dt_operdate = DateTime.Now });
-            tasks.Add(new cybr_u_cp { int_print_id = 1, ch_flag = '0', ch_tableno = "T02", ch_billno = "B0002", vch_type = "1", dt_operdate = DateTime.Now.AddHours(-2) });
-            tasks.Add(new cybr_u_cp { int_print_id = 1, ch_flag = '1', ch_tableno = "T01", ch_billno = "B0003", vch_type = "T", dt_operdate = DateTime.Now });
+            tasks.Add(new cybr_u_cp { int_print_id = 1, ch_flag = '0', ch_tableno = "T001", ch_billno = "B0001", vch_type = "1", dt_operdate = DateTime.Now });
+            tasks.Add(new cybr_u_cp { int_print_id = 1, ch_flag = '0', ch_tableno = "T002", ch_billno = "B0002", vch_type = "1", dt_operdate = DateTime.Now.AddHours(-2) });
+            tasks.Add(new cybr_u_cp { int_print_id = 1, ch_flag = '1', ch_tableno = "T001", ch_billno = "B0003", vch_type = "T", dt_operdate = DateTime.Now });
 
             Assert.Equal("B0001", tasks.GetCpList(30).Single().ch_billno.Trim());
-            Assert.Equal(2, tasks.GetOldCpList("T01", "", "A").Count);
+            Assert.Equal(2, tasks.GetOldCpList("T001", "", "A").Count);
             Assert.Equal("B0003", tasks.GetOldCpList("", "B0003", "1").Single().ch_billno.Trim());
             Assert.Equal(new[] { "1", "T" }, tasks.GetDistinctType().OrderBy(t => t));
 
             // A take-out task without its check text is refused and marked 'W'.
-            int flow = tasks.GetOldCpList("T02", "", "0").Single().int_flowID;
+            int flow = tasks.GetOldCpList("T002", "", "0").Single().int_flowID;
             Assert.False(tasks.VildDecodeString(flow));
-            Assert.Equal('W', tasks.GetOldCpList("T02", "", "W").Single().ch_flag);
+            Assert.Equal('W', tasks.GetOldCpList("T002", "", "W").Single().ch_flag);
         }
 
         [Fact]
@@ -108,14 +108,15 @@ namespace DRAVAREX.Tests
         [Fact]
         public void Bill_settings_by_type_and_reset_of_english_names()
         {
-            foreach (string type in new[] { "1", "2" })
-            {
-                DbFixture.Exec("insert into cybr_net_u_set (var_name,var_desc,var_value,var_value1,var_value2,var_type) values ('dishename','品名打印成英文','Y','Y','Y',@t)", new SqlParameter("@t", type));
-            }
             PrintSheetBillSet sets = new PrintSheetBillSet();
-            Assert.Single(sets.GetSetList("1"));
+            Assert.All(sets.GetSetList("1"), s => Assert.Equal('1', s.var_type));
+            DbFixture.Exec("update cybr_net_u_set set var_value='Y', var_value1='Y', var_value2='Y' where var_name='dishename'");
             Assert.True(sets.ReSetPrintEName(5002));
-            Assert.All(sets.GetSetList(), s => Assert.Equal("Y|N|Y", s.var_value + "|" + s.var_value1 + "|" + s.var_value2));
+            // Only the 76mm column of bills (types 1 and 2) is reset.
+            Func<string, string> dishename = type => sets.GetSetList(type).Single(s => s.var_name == "dishename") is cybr_net_u_set s
+                ? s.var_value + s.var_value1 + s.var_value2 : null;
+            Assert.Equal(new[] { "YNY", "YNY", "YYY" }, new[] { dishename("1"), dishename("2"), dishename("3") });
+            DbFixture.Exec("update cybr_net_u_set set var_value='N', var_value1='N', var_value2='N' where var_name='dishename'");
         }
 
         [Fact]
