@@ -90,6 +90,10 @@ namespace DRAVAREX.Tests
             int flow = tasks.GetOldCpList("T002", "", "0").Single().int_flowID;
             Assert.False(tasks.VildDecodeString(flow));
             Assert.Equal('W', tasks.GetOldCpList("T002", "", "W").Single().ch_flag);
+            // A check text the database cannot decode refuses the task as well.
+            flow = tasks.GetOldCpList("T001", "B0001", "0").Single().int_flowID;
+            DbFixture.Exec("insert into cybr_u_cp_detail (int_flowID, int_id, ch_dishno, vch_chktext, dt_orderdate) values (@f, 1, '0000101', 'ABCDEFGHIJKLMNOPQR', getdate())", new SqlParameter("@f", flow));
+            Assert.False(tasks.VildDecodeString(flow));
         }
 
         [Fact]
@@ -113,8 +117,8 @@ namespace DRAVAREX.Tests
             DbFixture.Exec("update cybr_net_u_set set var_value='Y', var_value1='Y', var_value2='Y' where var_name='dishename'");
             Assert.True(sets.ReSetPrintEName(5002));
             // Only the 76mm column of bills (types 1 and 2) is reset.
-            Func<string, string> dishename = type => sets.GetSetList(type).Single(s => s.var_name == "dishename") is cybr_net_u_set s
-                ? s.var_value + s.var_value1 + s.var_value2 : null;
+            Func<string, string> dishename = type => sets.GetSetList(type).Where(s => s.var_name == "dishename")
+                .Select(s => s.var_value + s.var_value1 + s.var_value2).Single();
             Assert.Equal(new[] { "YNY", "YNY", "YYY" }, new[] { dishename("1"), dishename("2"), dishename("3") });
             DbFixture.Exec("update cybr_net_u_set set var_value='N', var_value1='N', var_value2='N' where var_name='dishename'");
         }
