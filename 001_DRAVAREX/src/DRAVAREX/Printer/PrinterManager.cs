@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using Evmetor.Util;
 using PrinterMOD;
+using static DRAVAREX.Printer.Printer;
 
 namespace DRAVAREX.Printer
 {

@@ -9,6 +9,7 @@ using DRAVAREX.BLL;
 using DRAVAREX.Common;
 using DRAVAREX.PrintSheetCreate;
 using PrinterMOD;
+using static DRAVAREX.Printer.Printer;
 
 namespace DRAVAREX.Printer
 {

@@ -11,7 +11,7 @@ namespace DRAVAREX.Printer
     {
         /// <summary>
         /// Orders files by the third '_' segment read as an integer. A non-numeric segment counts
-        /// as 0. Equal numbers return 1, never 0.
+        /// as 0. Equal numbers return 0.
         /// </summary>
         public int Compare(object x, object y)
         {
@@ -26,7 +26,7 @@ namespace DRAVAREX.Printer
                 int getx = 0,gety = 0;
                 int.TryParse(fileInfoX.Name.Split(new char[] { '_' })[2], out getx);
                 int.TryParse(fileInfoY.Name.Split(new char[] { '_' })[2], out gety);
-                return getx < gety ? -1 : 1;
+                return getx < gety ? -1 : getx > gety ? 1 : 0;
             }
             catch(Exception)
             {
