@@ -175,15 +175,41 @@ namespace DRAVAREX.Printer
             dynamicXElement2(element, widths);
         }
 
+        /// <summary>
+        /// As dynamicXElement; the last other sized span of each list line (the name) gets what
+        /// the rest of the line leaves of the page width.
+        /// </summary>
         public static void dynamicXElement2(XElement element, int[] widths)
         {
-            foreach (XElement span in element.Descendants("row").Where(query => query.Attribute("list") != null).SelectMany(query => query.Descendants("span")))
+            int page = (int?)element.Attribute("width") ?? 32;
+            foreach (XElement line in element.Descendants("row").Where(query => query.Attribute("list") != null).SelectMany(query => query.Elements()))
             {
-                int index = Array.FindIndex(columns, query => query.Contains(FieldName(span)));
-                if (index < 0 || index >= widths.Length || span.Attribute("field") == null) continue;
-                CssStyle style = GetStyle(span);
-                style.width = widths[index];
-                setAttributes(style, span);
+                List<XElement> rest = new List<XElement>();
+                int used = 0;
+                foreach (XElement span in line.Elements("span"))
+                {
+                    CssStyle style = GetStyle(span);
+                    int index = Array.FindIndex(columns, query => query.Contains(FieldName(span)));
+                    if (index >= 0 && index < widths.Length && span.Attribute("field") != null)
+                    {
+                        style.width = widths[index];
+                        setAttributes(style, span);
+                    }
+                    else if (span.Attribute("field") != null && style.width.HasValue)
+                    {
+                        rest.Add(span);
+                    }
+                    used += style.width ?? 0;
+                }
+                if (rest.Count > 0)
+                {
+                    CssStyle style = GetStyle(rest[rest.Count - 1]);
+                    if (page - used + style.width.Value > 0)
+                    {
+                        style.width = page - used + style.width.Value;
+                        setAttributes(style, rest[rest.Count - 1]);
+                    }
+                }
             }
         }
 
