@@ -54,7 +54,7 @@ namespace DRAVAREX.Tests
     }
 
     [Collection("db")]
-    public class PrintingTests : IClassFixture<ReceiptPrinterFixture>
+    public class PrintingTests : IClassFixture<ReceiptPrinterFixture>, IDisposable
     {
         readonly ReceiptPrinterFixture printer;
         readonly List<PrintMsgArgs> messages = new List<PrintMsgArgs>();
@@ -69,6 +69,17 @@ namespace DRAVAREX.Tests
             DbFixture.Exec("insert into cybr_cp_project (int_id, vch_name, ch_printer_mode, ch_ipaddress, prn_speed, ch_printcut, ch_repno, ch_repno1, ch_repno2, ch_repno3, ch_repno4, ch_cp_print, ch_out_print) " +
                 "values (31, '前台', '2', '" + ReceiptPrinterFixture.Ip + "', 500, 'A', '3001', '4001', '5001', '6001', '7001', 'N', 'N')");
             ClientConfig.Instance.PrinterManager = new PrinterManager() { PrinterSet = Projects() };
+        }
+
+        /// <summary>The rows these tests wrote go again, so the data tests find their own.</summary>
+        public void Dispose()
+        {
+            DbFixture.Exec("delete from cybr_net_u_set");
+            DbFixture.Exec("delete from cybr_net_u_orderdish where int_printid in (select int_printid from cybr_net_u_master where int_print_projectid = 31)");
+            DbFixture.Exec("delete from cybr_net_u_master where int_print_projectid = 31");
+            DbFixture.Exec("delete from cybr_u_cp_detail where int_flowID in (select int_flowID from cybr_u_cp where int_print_id = 31)");
+            DbFixture.Exec("delete from cybr_u_cp where int_print_id = 31");
+            DbFixture.Exec("delete from cybr_cp_project where int_id = 31");
         }
 
         static IList<cybr_cp_project> Projects()
