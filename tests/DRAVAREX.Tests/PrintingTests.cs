@@ -141,7 +141,7 @@ namespace DRAVAREX.Tests
                 Assert.Contains("B26121300" + id, printer.Printed());
             }
             Assert.Contains("76.00", printer.Printed());
-            Assert.True(printer.Printed().Contains("红烧肉"), "Chinese text needs the GB18030 ANSI code page: run under LC_ALL=zh_CN.GB18030");
+            Assert.True(printer.Printed().Contains("红烧肉"), "Chinese text needs the GB18030 ANSI code page: run under LC_CTYPE=zh_CN.GB18030");
         }
 
         [Fact]
@@ -157,12 +157,31 @@ namespace DRAVAREX.Tests
             Assert.Empty(messages.Where(query => query.ArgsType == PrintMsgType.SystemError));
             Assert.Equal("Y", Scalar("select ch_flag from cybr_u_cp where int_flowID = " + flowid).ToString());
             Assert.Contains("K2612130000077", printer.Printed());
-            Assert.True(printer.Printed().Contains("宫保鸡丁"), "Chinese text needs the GB18030 ANSI code page: run under LC_ALL=zh_CN.GB18030");
+            Assert.True(printer.Printed().Contains("宫保鸡丁"), "Chinese text needs the GB18030 ANSI code page: run under LC_CTYPE=zh_CN.GB18030");
+        }
+
+        [Fact]
+        public void Take_out_ticket_without_its_check_text_is_not_printed()
+        {
+            DbFixture.Exec("insert into cybr_u_cp (int_print_id, vch_type, ch_billno, vch_tablename, ch_flag, dt_operdate) values (31, 'G', 'K2612130000078', 'W01', '0', getdate())");
+            int flowid = Convert.ToInt32(Scalar("select max(int_flowID) from cybr_u_cp where ch_billno = 'K2612130000078'"));
+
+            new PrinterTaskManager().定时加载数据(messages.Add, Projects());
+
+            Assert.Equal("W", Scalar("select ch_flag from cybr_u_cp where int_flowID = " + flowid).ToString());
+            Assert.Empty(Directory.GetFiles(UTILS.打印任务路径, "?_31_" + flowid));
         }
     }
 
     public class PrinterManagerTests
     {
+        [Fact]
+        public void Task_files_of_one_ticket_sort_as_equal()
+        {
+            Assert.Equal(0, new TextFileSort().Compare(new FileInfo("N_1_5"), new FileInfo("R_1_5")));
+            Assert.Equal(-1, new TextFileSort().Compare(new FileInfo("N_1_5"), new FileInfo("N_1_12")));
+        }
+
         [Fact]
         public void A_printer_that_does_not_answer_is_reported_and_its_task_waits()
         {
