@@ -74,7 +74,6 @@ namespace DRAVAREX.Tests
         /// <summary>The rows these tests wrote go again, so the data tests find their own.</summary>
         public void Dispose()
         {
-            DbFixture.Exec("delete from cybr_net_u_set");
             DbFixture.Exec("delete from cybr_net_u_orderdish where int_printid in (select int_printid from cybr_net_u_master where int_print_projectid = 31)");
             DbFixture.Exec("delete from cybr_net_u_master where int_print_projectid = 31");
             DbFixture.Exec("delete from cybr_u_cp_detail where int_flowID in (select int_flowID from cybr_u_cp where int_print_id = 31)");
@@ -111,17 +110,7 @@ namespace DRAVAREX.Tests
         [Fact]
         public void Bill_summary_and_takeout_are_printed_on_the_printer_and_marked_printed()
         {
-            DbFixture.Exec("delete from cybr_net_u_set");
-            foreach (char type in "123")
-            {
-                foreach (string name in "sheetType,backflag,memoflag,addflag".Split(','))
-                    DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('" + name + "', '', 'Y', 'Y', 'Y', '" + type + "')");
-                foreach (string name in "ch_payno,vch_waitername,vch_waiterid,vch_pay_opername,vch_pay_operID,presentflag,suitflag,dishename,specflag,disflag,voucherflag,classnumflag,onlyclassflag".Split(','))
-                    DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('" + name + "', '', 'N', 'N', 'N', '" + type + "')");
-                foreach (string name in "sheetTitle,printclos,servername,endTitle1,endTitle2,endTitle3,endTitle4,softinfo1,softinfo2,softerwarename".Split(','))
-                    DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('" + name + "', '', '', '', '', '" + type + "')");
-                DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('suitprintType', '', '0', '0', '0', '" + type + "')");
-            }
+            // The bill settings (cybr_net_u_set) are the rows the program's schema upgrade seeds.
             // A bill (type 1), a summary (type 3) and a take-out (type 6), each with one dish.
             foreach (int id in new[] { 3101, 3103, 3106 })
             {
@@ -173,6 +162,9 @@ namespace DRAVAREX.Tests
         }
     }
 
+    /// <summary>In the db collection: a printer started before DbFixture has read the program's
+    /// connection strings would hide them (see Properties.Settings).</summary>
+    [Collection("db")]
     public class PrinterManagerTests
     {
         [Fact]

@@ -15,14 +15,19 @@ namespace DRAVAREX.Properties
             get { return defaultInstance; }
         }
 
+        // Read once: under Mono, System.Web's HttpRuntime (the printers' command cache) takes over
+        // ConfigurationManager in an AppDomain of a test runner, after which the section is gone.
+        private readonly string v6 = ConfigurationManager.ConnectionStrings["DRAVAREX.Properties.Settings.issrestv6ConnectionString"].ConnectionString;
+        private readonly string v5 = ConfigurationManager.ConnectionStrings["DRAVAREX.Properties.Settings.issrestv5ConnectionString"].ConnectionString;
+
         public string issrestv6ConnectionString
         {
-            get { return ConfigurationManager.ConnectionStrings["DRAVAREX.Properties.Settings.issrestv6ConnectionString"].ConnectionString; }
+            get { return v6; }
         }
 
         public string issrestv5ConnectionString
         {
-            get { return ConfigurationManager.ConnectionStrings["DRAVAREX.Properties.Settings.issrestv5ConnectionString"].ConnectionString; }
+            get { return v5; }
         }
     }
 }
