@@ -16,7 +16,7 @@ namespace DRAVAREX.Printer
 {
     public class PrinterSheetTaskManager
     {
-        Regex _regPath = new Regex(@"PrintTaskDir2\\F_\d+_\d+");
+        Regex _regPath = new Regex(@"PrintTaskDir2[\\/]+F_\d+_\d+");
         Regex _regFileName = new Regex(@"F_\d+_\d+");
 
         MatchCollection mc;
@@ -164,7 +164,7 @@ namespace DRAVAREX.Printer
 
 
                                         var memoList = bllDetailMemo.GetCpDetailList(masterTask[printIndex].int_flowid);
-                                        var set = dishSet.Where(query => query.var_type == '1').ToList();
+                                        var set = dishSet.ToList();
                                         if (masterTask[printIndex].ch_type == '6')
                                         {
                                             set = dishSet.Where(query => query.var_type == '1').ToList();
