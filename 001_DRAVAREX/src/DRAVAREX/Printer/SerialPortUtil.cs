@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using DRAVAREX.Printer;
+using static DRAVAREX.Printer.Printer;
 
 namespace DRAVAREX.Printer
 {
