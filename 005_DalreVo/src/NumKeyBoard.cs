@@ -6,7 +6,7 @@ namespace DalreVo
 {
     /// <summary>
     /// On-screen number pad for the pay windows: the keys type into the text box that has the
-    /// focus on the owning form; 确定 sends Enter to the form, as the keyboard's Enter does.
+    /// focus on the owning form; 确定 is the keyboard's Enter to the form.
     /// </summary>
     public class NumKeyBoard : UserControl
     {
@@ -36,8 +36,10 @@ namespace DalreVo
             string key = ((Button)sender).Text;
             if (key == "确定")
             {
+                // The pay windows take Enter in the form's KeyDown (KeyPreview): raise it there.
                 if (tb != null) tb.Focus();
-                SendKeys.Send("{ENTER}");
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { new KeyEventArgs(Keys.Enter) });
                 return;
             }
             if (tb == null || tb.ReadOnly || !tb.Enabled) return;
