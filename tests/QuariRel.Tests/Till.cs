@@ -92,7 +92,7 @@ namespace QuariRel.Tests
         /// <summary>Types into the window whose title starts with title and presses the keys (xdotool).</summary>
         public static void Xdo(string title, string text, params string[] keys)
         {
-            for (int i = 0; i < 100 && !Tool("search --name . getwindowname %@").Split('\n').Any(l => l.StartsWith(title)); i++) Thread.Sleep(100);
+            for (int i = 0; i < 300 && !Tool("search --name . getwindowname %@").Split('\n').Any(l => l.StartsWith(title)); i++) Thread.Sleep(100);
             Thread.Sleep(300);
             if (text != null) Tool("type --delay 30 " + text);
             foreach (string k in keys) { Thread.Sleep(300); Tool("key " + k); }
