@@ -47,24 +47,25 @@ namespace QuariRel.Tests
         public Dictionary<string, string> Run(string keys, Action whileOpen = null, string arg = "127.0.0.1")
         {
             File.WriteAllText(Path.Combine(Dir, "DPPayInput.ini"), "[DPPay]\r\n" + keys.Replace(";", "\r\n") + "\r\n");
-            Start("QuariRel.exe", arg, whileOpen);
+            Start("QuariRel.exe", arg, p => whileOpen?.Invoke());
             return Ini("DPPayResult.ini");
         }
 
         /// <summary>Runs examples/Till for WeChat with [Wxpay] filled from "keys"; returns what Main returned.</summary>
-        public JObject Wx(string keys, Action whileOpen = null)
+        public JObject Wx(string keys, Action<Process> whileOpen = null)
         {
             File.Delete(Path.Combine(Dir, "WxpayResult.ini"));
             File.WriteAllText(Path.Combine(Dir, "TillInput.ini"), "[Wxpay]\r\napp_name=POS\r\nsoftdog_id=12345678\r\nbranch_no=01\r\nmch_id=1900000109\r\nbody=条码支付-test\r\n"
                 + keys.Replace(";", "\r\n") + "\r\n");
-            return JObject.Parse(Start("Till.exe", "Wxpay TillInput.ini", whileOpen));
+            string output = Start("Till.exe", "Wxpay TillInput.ini", whileOpen);
+            return output.Trim().Length == 0 ? null : JObject.Parse(output);
         }
 
-        string Start(string exe, string args, Action whileOpen)
+        string Start(string exe, string args, Action<Process> whileOpen)
         {
             Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, exe) + "\" " + args) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardOutput = true });
             var output = p.StandardOutput.ReadToEndAsync();
-            whileOpen?.Invoke();
+            whileOpen?.Invoke(p);
             if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException(exe + " did not end"); }
             return output.Result;
         }
@@ -93,7 +94,7 @@ namespace QuariRel.Tests
         public static void Xdo(string title, string text, params string[] keys)
         {
             for (int i = 0; i < 300 && !Tool("search --name . getwindowname %@").Split('\n').Any(l => l.StartsWith(title)); i++) Thread.Sleep(100);
-            Thread.Sleep(300);
+            Thread.Sleep(800);
             if (text != null) Tool("type --delay 30 " + text);
             foreach (string k in keys) { Thread.Sleep(300); Tool("key " + k); }
         }

@@ -27,17 +27,28 @@ namespace QuariRel.Tests
         {
             string code = "13" + Flow + "010000000000";
             JObject r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "01;total_fee=300",
-                () => { Till.Xdo(Window, code, "Return"); Till.Xdo("处理中", null); Till.Paid("auth_code", code); });
+                p => { Till.Xdo(Window, code, "Return"); Till.Xdo("处理中", null); Till.Paid("auth_code", code); });
             Assert.Equal(new object[] { 1, 300, code }, new object[] { (int)r["wxpay_tradeflag"], (int)r["total_fee"], (string)r["auth_code"] });
+        }
+
+        [Fact]
+        public void Type0Sale_CutOffWhilePolling_ResumedNextTime()
+        {
+            string code = "13" + Flow + "110000000000", keys = "interface_type=0;sell_way=A;flow_no=" + Flow + "11;total_fee=300";
+            Assert.Null(till.Wx(keys, p => { Till.Xdo(Window, code, "Return"); Till.Xdo("处理中", null); System.Threading.Thread.Sleep(3000); p.Kill(); }));
+            string otn = till.Ini("WxLastQueryOrder.ini")["out_trade_no"];
+            Till.Paid("auth_code", code);
+            JObject r = till.Wx(keys, p => Till.Xdo("提示", null, "Return"));
+            Assert.Equal(new object[] { 1, otn }, new object[] { (int)r["wxpay_tradeflag"], (string)r["out_trade_no"] });
         }
 
         [Fact]
         public void Type0Sale_F2ChecksByOrderNumber_EscCancels()
         {
             string otn = PaidOrder("02");
-            JObject r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "03;total_fee=300", () => { Till.Xdo(Window, null, "F2"); Till.Xdo(Window, otn, "Return"); });
+            JObject r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "03;total_fee=300", p => { Till.Xdo(Window, null, "F2"); Till.Xdo(Window, otn, "Return"); });
             Assert.Equal(new object[] { 1, 1, otn }, new object[] { (int)r["wxpay_tradeflag"], (int)r["PayClientOperType"], (string)r["out_trade_no"] });
-            r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "04;total_fee=300", () => Till.Xdo(Window, null, "Escape"));
+            r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "04;total_fee=300", p => Till.Xdo(Window, null, "Escape"));
             Assert.Equal(0, (int)r["wxpay_tradeflag"]);
         }
 
@@ -83,7 +94,7 @@ namespace QuariRel.Tests
         [Fact]
         public void EmptyFlowNo_RefusedWithNotice()
         {
-            JObject r = till.Wx("interface_type=6;sell_way=A;flow_no=;total_fee=100;auth_code=1", () => Till.Xdo("OK", null, "Return"));
+            JObject r = till.Wx("interface_type=6;sell_way=A;flow_no=;total_fee=100;auth_code=1", p => Till.Xdo("OK", null, "Return"));
             Assert.Equal(new object[] { 0, null }, new object[] { (int)r["wxpay_tradeflag"], (string)r["out_trade_no"] });
         }
     }
