@@ -14,7 +14,7 @@ namespace QuariRel.Tests
 
         string NewOrder(string flow)
         {
-            return till.Run("interface_type=7;softdog_id=12345678;branch_no=01;flow_no=" + flow + ";vendorShopId=" + Shop + ";amount=20.00;noDiscountAmount=0")["vendorOrderId"];
+            return till.Run("interface_type=7;softdog_id=12345678;branch_no=01;flow_no=" + Shop + flow + ";vendorShopId=" + Shop + ";amount=20.00;noDiscountAmount=0")["vendorOrderId"];
         }
 
         /// <summary>An order the customer paid (the test marks it paid) and its platform order code.</summary>
@@ -58,11 +58,11 @@ namespace QuariRel.Tests
         public void Type5_PayDialog_CodeTypedThenPaid()
         {
             string code = "DPC" + Shop + "5";
-            var r = till.Run("interface_type=5;softdog_id=12345678;branch_no=01;flow_no=5;vendorShopId=" + Shop + ";amount=9.90",
+            var r = till.Run("interface_type=5;softdog_id=12345678;branch_no=01;flow_no=" + Shop + "5;vendorShopId=" + Shop + ";amount=9.90",
                 () => { Till.Xdo("支付", code, "Return"); Till.Control("paid", "{\"auth_code\":\"" + code + "\"}"); });
             Assert.Equal("1", r["dppay_tradeflag"]);
             Assert.Equal("9.90", r["userPayAmount"]);
-            Assert.StartsWith("12345678015", r["vendorOrderId"]);
+            Assert.StartsWith("1234567801" + Shop + "5", r["vendorOrderId"]);
         }
 
         [Fact]

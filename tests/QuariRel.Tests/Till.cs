@@ -90,18 +90,32 @@ namespace QuariRel.Tests
             return value;
         }
 
-        /// <summary>Types into the window whose title starts with title and presses the keys (xdotool).</summary>
+        /// <summary>
+        /// Waits until a window whose title starts with title is shown, puts the pointer on it
+        /// (with no window manager the keyboard follows the pointer), types text and presses the
+        /// keys (xdotool).
+        /// </summary>
         public static void Xdo(string title, string text, params string[] keys)
         {
-            for (int i = 0; i < 300 && !Tool("search --name . getwindowname %@").Split('\n').Any(l => l.StartsWith(title)); i++) Thread.Sleep(100);
-            Thread.Sleep(800);
+            string id = null;
+            for (int i = 0; i < 300 && id == null; i++)
+            {
+                string[] ids = Tool("search --onlyvisible --name .").Split('\n');
+                string[] names = Tool("search --onlyvisible --name . getwindowname %@").Split('\n');
+                for (int j = 0; j < ids.Length && j < names.Length && id == null; j++)
+                    if (names[j].StartsWith(title)) id = ids[j];
+                if (id == null) Thread.Sleep(100);
+            }
+            if (id == null) throw new TimeoutException("no window " + title + ": " + Tool("search --name . getwindowname %@").Replace("\n", "|"));
+            Thread.Sleep(500);
+            Tool("mousemove --window " + id + " 20 20");
             if (text != null) Tool("type --delay 30 " + text);
             foreach (string k in keys) { Thread.Sleep(300); Tool("key " + k); }
         }
 
         static string Tool(string args)
         {
-            Process x = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
+            Process x = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 });
             string output = x.StandardOutput.ReadToEnd();
             x.WaitForExit(20000);
             return output;
