@@ -11,6 +11,7 @@ using PrintServer.Common;
 using Evmetor.Util;
 using System.Xml.Linq;
 using DRAVAREX.BLL;
+using DRAVAREX.DAL;
 using DRAVAREX.PrintSheetCreate;
 using DRAVAREX.Printer;
 using PrinterMOD;
