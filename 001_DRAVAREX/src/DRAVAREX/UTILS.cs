@@ -42,7 +42,9 @@ namespace DRAVAREX
             fontcol.AddFontFile(UTILS.打印字体路径);
             //Add your font path here
 
-            return fontcol.Families[0];
+            // Mono's libgdiplus draws no glyphs from a private font collection; there the same
+            // family, installed on the system, is drawn instead.
+            return Type.GetType("Mono.Runtime") != null ? new System.Drawing.FontFamily(fontcol.Families[0].Name) : fontcol.Families[0];
             //Get checked your font 
         }
 
