@@ -30,7 +30,7 @@ namespace DRAVAREX.PrinterSet {
         IList<printmemo> projectdetailmemos2 = new List<printmemo>();
 
         /// <summary>
-        /// Stays 5 unless SheetType is "3", which sets 7. It is the thousands part of every
+        /// Stays 5 unless SheetType is "3", which sets 7 (6 in the bill and summary editor). It is the thousands part of every
         /// template id built in this form.
         /// </summary>
         int mSheetType = 5;
@@ -47,16 +47,28 @@ namespace DRAVAREX.PrinterSet {
         /// </summary>
         int printPageType = 1;
         List<DRAVAREX.Printer.Printer.PirntCommands> 打印指令 = new List<DRAVAREX.Printer.Printer.PirntCommands>();
-        public PrinterPageSetEdit3(string SheetType, PageType PageType) {
+        public PrinterPageSetEdit3(string SheetType, PageType PageType) : this(SheetType, PageType, false) {
+        }
+
+        /// <summary>
+        /// With bills set this is the bill and summary editor (PrinterPageSetEdit2): SheetType is
+        /// the var_type of the cybr_net_u_set rows it edits and of its sample order, "2" 帐单 (5xxx)
+        /// and "3" 总单 (6xxx). Otherwise "3" is 外卖单 (7xxx), whose orders (ch_type 6) read the
+        /// var_type 1 rows.
+        /// </summary>
+        protected PrinterPageSetEdit3(string SheetType, PageType PageType, bool bills) {
             InitializeComponent();
             mPresenter = new PrinterPageSetEditPresenter2(this);
-            setinfos = set.GetSetList("1");//加载所有配置的打印设置
+            setinfos = set.GetSetList(bills ? SheetType : "1");//加载所有配置的打印设置
             string tittle = "";
             mPageType = PageType;
             switch (SheetType) {
+                case "2":
+                    tittle = bills ? "帐单" : "";
+                    break;
                 case "3":
-                    mSheetType = 7;
-                    tittle = "外卖单";
+                    mSheetType = bills ? 6 : 7;
+                    tittle = bills ? "总单" : "外卖单";
                     break;
             }
             switch (mPageType) //1,2,3
@@ -72,7 +84,7 @@ namespace DRAVAREX.PrinterSet {
                     break;
             }
             this.Text = tittle + "设置";
-            initShowData(SheetType);
+            initShowData(bills ? SheetType : "6");
             // Runs after initShowData has built the sample sheet. The combo starts at -1, so any
             // of these assignments raises comboBox1_SelectedIndexChanged, which requests the
             // template for this paper width. An unlisted PageType leaves the index at -1 and loads
@@ -120,7 +132,7 @@ namespace DRAVAREX.PrinterSet {
                 ch_billno = "B0113052700002",
                 ch_payno = "", 
                 ch_tableno ="",
-                ch_type ='6',
+                ch_type =SheetType[0],
                 dt_bill_operdate = System.DateTime.Now,
                 dt_pay_operdate =System. DateTime.Now.AddMinutes(117),
                 PrintDate =System. DateTime.Now,
