@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
@@ -53,7 +52,23 @@ namespace DRAVAREX.PrinterSet {
             using (XmlReader reader = Details.CreateReader()) {
                 areas = (List<cybr_pr_format_detail>)serializer.Deserialize(reader);
             }
-            dataGridView1.DataSource = areas;
+            // One row per template item, like PrinterPageSetEdit3's boxes: prints (Ft_de "1"),
+            // caption, and size (81, 8, 9 for 大号字, 中号字, 小号字; none counts as 9).
+            panel1.SuspendLayout();
+            panel1.Controls.Clear();
+            for (int i = 0; i < areas.Count; i++) {
+                cybr_pr_format_detail item = areas[i];
+                CheckBox print = new CheckBox() { Name = "Ft_de" + i, Text = item.Ft_item, Checked = item.Ft_de == "1", Location = new Point(4, 4 + i * 26), Width = 130 };
+                print.Click += (s, e) => { item.Ft_de = print.Checked ? "1" : ""; pBShow.Refresh(); };
+                TextBox caption = new TextBox() { Name = "Ft_caption" + i, Text = item.Ft_caption, Location = new Point(140, 4 + i * 26), Width = 120 };
+                caption.TextChanged += (s, e) => { item.Ft_caption = caption.Text; pBShow.Refresh(); };
+                ComboBox font = new ComboBox() { Name = "Ft_font_type" + i, DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(270, 4 + i * 26), Width = 90 };
+                font.Items.AddRange(new object[] { "大号字", "中号字", "小号字" });
+                font.SelectedIndex = item.Ft_font_type == 81 ? 0 : item.Ft_font_type == 8 ? 1 : 2;
+                font.SelectedIndexChanged += (s, e) => { item.Ft_font_type = new[] { 81, 8, 9 }[font.SelectedIndex]; pBShow.Refresh(); };
+                panel1.Controls.AddRange(new Control[] { print, caption, font });
+            }
+            panel1.ResumeLayout();
             pBShow.Refresh();
         }
 
@@ -91,7 +106,6 @@ namespace DRAVAREX.PrinterSet {
 
         private void btnSave_Click(object sender, EventArgs e) {
             try {
-                dataGridView1.EndEdit();
                 SaveData((单据规格)CurrentPageId(), CurrentElement());
                 MessageBox.Show("保存成功");
             } catch (Exception ex) {
@@ -112,16 +126,6 @@ namespace DRAVAREX.PrinterSet {
 
         private void btnCancel_Click(object sender, EventArgs e) {
             this.Close();
-        }
-
-        // A ticked box is committed at once, so the preview follows every change.
-        private void dataGridView1_CurrentCellDirtyStateChanged(object sender, EventArgs e) {
-            if (dataGridView1.IsCurrentCellDirty)
-                dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit);
-        }
-
-        private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
-            pBShow.Refresh();
         }
 
         private void pBShow_Paint(object sender, PaintEventArgs e) {
@@ -148,17 +152,15 @@ namespace DRAVAREX.PrinterSet {
         private void InitializeComponent() {
             label1 = new Label();
             comboBox1 = new ComboBox();
-            dataGridView1 = new DataGridView();
-            Ft_de = new DataGridViewCheckBoxColumn();
-            Ft_item = new DataGridViewTextBoxColumn();
-            Ft_caption = new DataGridViewTextBoxColumn();
-            Ft_font_type = new DataGridViewComboBoxColumn();
+            label2 = new Label();
+            label3 = new Label();
+            label4 = new Label();
+            panel1 = new Panel();
             label22 = new Label();
             pBShow = new PictureBox();
             btnReset = new Button();
             btnSave = new Button();
             btnCancel = new Button();
-            ((System.ComponentModel.ISupportInitialize)dataGridView1).BeginInit();
             ((System.ComponentModel.ISupportInitialize)pBShow).BeginInit();
             SuspendLayout();
             // 
@@ -179,52 +181,34 @@ namespace DRAVAREX.PrinterSet {
             comboBox1.Size = new Size(100, 20);
             comboBox1.SelectedIndexChanged += new EventHandler(comboBox1_SelectedIndexChanged);
             // 
-            // dataGridView1
+            // label2
             // 
-            dataGridView1.AllowUserToAddRows = false;
-            dataGridView1.AllowUserToDeleteRows = false;
-            dataGridView1.AutoGenerateColumns = false;
-            dataGridView1.Columns.AddRange(new DataGridViewColumn[] { Ft_de, Ft_item, Ft_caption, Ft_font_type });
-            dataGridView1.Location = new Point(10, 40);
-            dataGridView1.Name = "dataGridView1";
-            dataGridView1.RowHeadersVisible = false;
-            dataGridView1.Size = new Size(400, 460);
-            dataGridView1.CurrentCellDirtyStateChanged += new EventHandler(dataGridView1_CurrentCellDirtyStateChanged);
-            dataGridView1.CellValueChanged += new DataGridViewCellEventHandler(dataGridView1_CellValueChanged);
+            label2.AutoSize = true;
+            label2.Location = new Point(14, 40);
+            label2.Name = "label2";
+            label2.Text = "打印项目";
             // 
-            // Ft_de
+            // label3
             // 
-            Ft_de.DataPropertyName = "Ft_de";
-            Ft_de.FalseValue = "";
-            Ft_de.HeaderText = "打印";
-            Ft_de.Name = "Ft_de";
-            Ft_de.TrueValue = "1";
-            Ft_de.Width = 40;
+            label3.AutoSize = true;
+            label3.Location = new Point(150, 40);
+            label3.Name = "label3";
+            label3.Text = "标题";
             // 
-            // Ft_item
+            // label4
             // 
-            Ft_item.DataPropertyName = "Ft_item";
-            Ft_item.HeaderText = "项目";
-            Ft_item.Name = "Ft_item";
-            Ft_item.ReadOnly = true;
-            Ft_item.Width = 110;
+            label4.AutoSize = true;
+            label4.Location = new Point(280, 40);
+            label4.Name = "label4";
+            label4.Text = "字号";
             // 
-            // Ft_caption
+            // panel1
             // 
-            Ft_caption.DataPropertyName = "Ft_caption";
-            Ft_caption.HeaderText = "标题";
-            Ft_caption.Name = "Ft_caption";
-            Ft_caption.Width = 140;
-            // 
-            // Ft_font_type
-            // 
-            Ft_font_type.DataPropertyName = "Ft_font_type";
-            Ft_font_type.DataSource = new[] { new { Value = 81, Text = "大号字" }, new { Value = 8, Text = "中号字" }, new { Value = 9, Text = "小号字" } };
-            Ft_font_type.DisplayMember = "Text";
-            Ft_font_type.HeaderText = "字号";
-            Ft_font_type.Name = "Ft_font_type";
-            Ft_font_type.ValueMember = "Value";
-            Ft_font_type.Width = 90;
+            panel1.AutoScroll = true;
+            panel1.BorderStyle = BorderStyle.Fixed3D;
+            panel1.Location = new Point(10, 58);
+            panel1.Name = "panel1";
+            panel1.Size = new Size(400, 442);
             // 
             // label22
             // 
@@ -274,7 +258,10 @@ namespace DRAVAREX.PrinterSet {
             ControlBox = false;
             Controls.Add(label1);
             Controls.Add(comboBox1);
-            Controls.Add(dataGridView1);
+            Controls.Add(label2);
+            Controls.Add(label3);
+            Controls.Add(label4);
+            Controls.Add(panel1);
             Controls.Add(label22);
             Controls.Add(pBShow);
             Controls.Add(btnReset);
@@ -282,7 +269,6 @@ namespace DRAVAREX.PrinterSet {
             Controls.Add(btnCancel);
             FormBorderStyle = FormBorderStyle.Fixed3D;
             Name = "PrinterPageSetEdit";
-            ((System.ComponentModel.ISupportInitialize)dataGridView1).EndInit();
             ((System.ComponentModel.ISupportInitialize)pBShow).EndInit();
             ResumeLayout(false);
             PerformLayout();
@@ -292,11 +278,10 @@ namespace DRAVAREX.PrinterSet {
 
         private Label label1;
         private ComboBox comboBox1;
-        private DataGridView dataGridView1;
-        private DataGridViewCheckBoxColumn Ft_de;
-        private DataGridViewTextBoxColumn Ft_item;
-        private DataGridViewTextBoxColumn Ft_caption;
-        private DataGridViewComboBoxColumn Ft_font_type;
+        private Label label2;
+        private Label label3;
+        private Label label4;
+        private Panel panel1;
         private Label label22;
         private PictureBox pBShow;
         private Button btnReset;
