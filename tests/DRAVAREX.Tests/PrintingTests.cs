@@ -54,7 +54,7 @@ namespace DRAVAREX.Tests
     }
 
     [Collection("db")]
-    public class PrintingTests : IClassFixture<ReceiptPrinterFixture>
+    public class PrintingTests : IClassFixture<ReceiptPrinterFixture>, IDisposable
     {
         readonly ReceiptPrinterFixture printer;
         readonly List<PrintMsgArgs> messages = new List<PrintMsgArgs>();
@@ -69,6 +69,16 @@ namespace DRAVAREX.Tests
             DbFixture.Exec("insert into cybr_cp_project (int_id, vch_name, ch_printer_mode, ch_ipaddress, prn_speed, ch_printcut, ch_repno, ch_repno1, ch_repno2, ch_repno3, ch_repno4, ch_cp_print, ch_out_print) " +
                 "values (31, '前台', '2', '" + ReceiptPrinterFixture.Ip + "', 500, 'A', '3001', '4001', '5001', '6001', '7001', 'N', 'N')");
             ClientConfig.Instance.PrinterManager = new PrinterManager() { PrinterSet = Projects() };
+        }
+
+        /// <summary>The rows these tests wrote go again, so the data tests find their own.</summary>
+        public void Dispose()
+        {
+            DbFixture.Exec("delete from cybr_net_u_orderdish where int_printid in (select int_printid from cybr_net_u_master where int_print_projectid = 31)");
+            DbFixture.Exec("delete from cybr_net_u_master where int_print_projectid = 31");
+            DbFixture.Exec("delete from cybr_u_cp_detail where int_flowID in (select int_flowID from cybr_u_cp where int_print_id = 31)");
+            DbFixture.Exec("delete from cybr_u_cp where int_print_id = 31");
+            DbFixture.Exec("delete from cybr_cp_project where int_id = 31");
         }
 
         static IList<cybr_cp_project> Projects()
@@ -100,17 +110,7 @@ namespace DRAVAREX.Tests
         [Fact]
         public void Bill_summary_and_takeout_are_printed_on_the_printer_and_marked_printed()
         {
-            DbFixture.Exec("delete from cybr_net_u_set");
-            foreach (char type in "123")
-            {
-                foreach (string name in "sheetType,backflag,memoflag,addflag".Split(','))
-                    DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('" + name + "', '', 'Y', 'Y', 'Y', '" + type + "')");
-                foreach (string name in "ch_payno,vch_waitername,vch_waiterid,vch_pay_opername,vch_pay_operID,presentflag,suitflag,dishename,specflag,disflag,voucherflag,classnumflag,onlyclassflag".Split(','))
-                    DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('" + name + "', '', 'N', 'N', 'N', '" + type + "')");
-                foreach (string name in "sheetTitle,printclos,servername,endTitle1,endTitle2,endTitle3,endTitle4,softinfo1,softinfo2,softerwarename".Split(','))
-                    DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('" + name + "', '', '', '', '', '" + type + "')");
-                DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('suitprintType', '', '0', '0', '0', '" + type + "')");
-            }
+            // The bill settings (cybr_net_u_set) are the rows the program's schema upgrade seeds.
             // A bill (type 1), a summary (type 3) and a take-out (type 6), each with one dish.
             foreach (int id in new[] { 3101, 3103, 3106 })
             {
@@ -130,7 +130,7 @@ namespace DRAVAREX.Tests
                 Assert.Contains("B26121300" + id, printer.Printed());
             }
             Assert.Contains("76.00", printer.Printed());
-            Assert.True(printer.Printed().Contains("红烧肉"), "Chinese text needs the GB18030 ANSI code page: run under LC_ALL=zh_CN.GB18030");
+            Assert.True(printer.Printed().Contains("红烧肉"), "Chinese text needs the GB18030 ANSI code page: run under LC_CTYPE=zh_CN.GB18030");
         }
 
         [Fact]
@@ -146,12 +146,34 @@ namespace DRAVAREX.Tests
             Assert.Empty(messages.Where(query => query.ArgsType == PrintMsgType.SystemError));
             Assert.Equal("Y", Scalar("select ch_flag from cybr_u_cp where int_flowID = " + flowid).ToString());
             Assert.Contains("K2612130000077", printer.Printed());
-            Assert.True(printer.Printed().Contains("宫保鸡丁"), "Chinese text needs the GB18030 ANSI code page: run under LC_ALL=zh_CN.GB18030");
+            Assert.True(printer.Printed().Contains("宫保鸡丁"), "Chinese text needs the GB18030 ANSI code page: run under LC_CTYPE=zh_CN.GB18030");
+        }
+
+        [Fact]
+        public void Take_out_ticket_without_its_check_text_is_not_printed()
+        {
+            DbFixture.Exec("insert into cybr_u_cp (int_print_id, vch_type, ch_billno, vch_tablename, ch_flag, dt_operdate) values (31, 'G', 'K2612130000078', 'W01', '0', getdate())");
+            int flowid = Convert.ToInt32(Scalar("select max(int_flowID) from cybr_u_cp where ch_billno = 'K2612130000078'"));
+
+            new PrinterTaskManager().定时加载数据(messages.Add, Projects());
+
+            Assert.Equal("W", Scalar("select ch_flag from cybr_u_cp where int_flowID = " + flowid).ToString());
+            Assert.Empty(Directory.GetFiles(UTILS.打印任务路径, "?_31_" + flowid));
         }
     }
 
+    /// <summary>In the db collection: a printer started before DbFixture has read the program's
+    /// connection strings would hide them (see Properties.Settings).</summary>
+    [Collection("db")]
     public class PrinterManagerTests
     {
+        [Fact]
+        public void Task_files_of_one_ticket_sort_as_equal()
+        {
+            Assert.Equal(0, new TextFileSort().Compare(new FileInfo("N_1_5"), new FileInfo("R_1_5")));
+            Assert.Equal(-1, new TextFileSort().Compare(new FileInfo("N_1_5"), new FileInfo("N_1_12")));
+        }
+
         [Fact]
         public void A_printer_that_does_not_answer_is_reported_and_its_task_waits()
         {
