@@ -16,11 +16,6 @@ namespace DRAVAREX.Tests
     [Collection("db")]
     public class FormatEditorTests
     {
-        public FormatEditorTests()
-        {
-            new SystemDbManager().CMDataTable();
-        }
-
         static T Shown<T>(T form) where T : Form
         {
             form.Show();
@@ -67,15 +62,7 @@ namespace DRAVAREX.Tests
         [Fact]
         public void Bill_and_summary_menus_edit_their_own_template_and_settings_rows_and_reset()
         {
-            DbFixture.Exec("delete from cybr_net_u_set");
-            foreach (char type in "123")
-            {
-                foreach (string name in "suitprintType,sheetTitle,printclos,servername,endTitle1,endTitle2,endTitle3,endTitle4,softinfo1,softinfo2,sheetType,ch_payno,vch_waitername,vch_waiterid,vch_pay_opername,vch_pay_operID,softerwarename,backflag,memoflag,addflag,presentflag,suitflag,dishename,specflag,disflag,voucherflag,classnumflag,onlyclassflag".Split(','))
-                {
-                    string value = name == "suitprintType" ? "0" : name == "sheetType" || name.StartsWith("vch") || name.EndsWith("flag") || name.EndsWith("name") || name == "ch_payno" ? "N" : "";
-                    DbFixture.Exec("insert into cybr_net_u_set (var_name, var_desc, var_value, var_value1, var_value2, var_type) values ('" + name + "', '', '" + value + "', '" + value + "', '" + value + "', '" + type + "')");
-                }
-            }
+            // The settings rows are the ones the program's schema upgrade seeds (DbFixture).
             string custom = UTILS.打印内容样式路径2 + "customer5_76_40.xml";
 
             PrinterPageSetEdit2 bills = Shown(new PrinterPageSetEdit2("2", PageType.Page76));
@@ -107,6 +94,7 @@ namespace DRAVAREX.Tests
             Assert.False(File.Exists(custom));
             Assert.True(Find<CheckBox>(bills, "ch_billno").Checked);
             bills.Close();
+            DbFixture.Exec("update cybr_net_u_set set var_value1 = '' where var_name = 'endTitle1' and var_type = '2'");
         }
 
         [Fact]
