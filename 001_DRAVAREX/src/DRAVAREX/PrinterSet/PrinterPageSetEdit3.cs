@@ -30,8 +30,8 @@ namespace DRAVAREX.PrinterSet {
         IList<printmemo> projectdetailmemos2 = new List<printmemo>();
 
         /// <summary>
-        /// Stays 5 unless SheetType is "3", which sets 7 (6 in the bill and summary editor). It is the thousands part of every
-        /// template id built in this form.
+        /// Stays 5 unless SheetType is "3", which sets 7 (6 in the bill and summary editor). It is
+        /// the thousands part of every template id built in this form.
         /// </summary>
         int mSheetType = 5;
         PageType mPageType = PageType.Page58;
