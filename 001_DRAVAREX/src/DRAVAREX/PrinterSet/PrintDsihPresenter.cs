@@ -45,5 +45,21 @@ namespace DRAVAREX.PrinterSet
             // skips this call.
             view.Sussccess();
         }
+
+        /// <summary>
+        /// 保存一组数据：系列、类型、名称选出的全部菜品
+        /// </summary>
+        public void SaveAllData(cybr_cp_dish_print DishPrint, string ClassNo, string TypeNo, string DishName)
+        {
+            if (DishPrint == null)
+                return;
+            var dishnos = PrinterDishSetPresenter.Dishes(ClassNo, TypeNo, DishName).Select(query => query.ch_dishno).ToList();
+            // As with tables, success is reported only when some dish was chosen.
+            if (dishnos.Count == 0)
+                return;
+            DishPrint.ch_kind = '1';
+            new ProjectDishSet().InsertOrUpdate(DishPrint, dishnos);
+            view.Sussccess();
+        }
     }
 }

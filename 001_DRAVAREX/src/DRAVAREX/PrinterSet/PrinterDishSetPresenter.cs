@@ -45,6 +45,41 @@ namespace DRAVAREX.PrinterSet
             view.SetDataList(currentBindData);
         }
         /// <summary>
+        /// 按系列、类型、名称取菜品(空的不过滤)
+        /// </summary>
+        public static List<cybr_bt_dish> Dishes(string SeriesNo, string TypeNo, string DishName)
+        {
+            using (PrinterSetContext context = new PrinterSetContext())
+            {
+                return context.cybr_bt_dish.ToList().Where(d => ((SeriesNo ?? "").Trim().Length == 0 || (d.ch_seriesno ?? "").Trim() == SeriesNo.Trim())
+                    && ((TypeNo ?? "").Trim().Length == 0 || (d.ch_typeno ?? "").Trim() == TypeNo.Trim())
+                    && (d.vch_dishname ?? "").Contains((DishName ?? "").Trim())).ToList();
+            }
+        }
+
+        /// <summary>
+        /// 组织菜品送厨单设置数据
+        /// </summary>
+        public void InitPrintData(string SeriesNo, string TypeNo, string DishName)
+        {
+            IList<cybr_cp_dish_print> datalist = new List<cybr_cp_dish_print>();
+            List<cybr_cp_dish_print> prints;
+            using (PrinterSetContext context = new PrinterSetContext())
+            {
+                prints = context.cybr_cp_dish_print.Where(query => query.ch_kind == '1').ToList();
+            }
+            foreach (cybr_bt_dish dish in Dishes(SeriesNo, TypeNo, DishName))
+            {
+                // A dish with no saved setting gets print mode '0', as add-ons do.
+                cybr_cp_dish_print item = prints.FirstOrDefault(query => query.ch_dishno.Trim() == dish.ch_dishno.Trim())
+                    ?? new cybr_cp_dish_print() { ch_dishno = dish.ch_dishno, ch_kind = '1', ch_cpmode = '0' };
+                item.dishname = dish.vch_dishname;
+                datalist.Add(item);
+            }
+            SetDataList(datalist);
+        }
+
+        /// <summary>
         /// 初始化窗口
         /// </summary>
         public void InitForms()

@@ -37,5 +37,27 @@ namespace PrintServer.PrinterSet.PrinterMaterialSet
             view.Sussccess();
 
         }
+
+        /// <summary>
+        /// 保存一组数据：系列、类型、名称选出的全部加料
+        /// </summary>
+        public void SaveAllData(cybr_cp_dish_print DishPrint, string ClassNo, string TypeNo, string DishName)
+        {
+            if (DishPrint == null)
+                return;
+            System.Collections.Generic.List<string> materialnos;
+            using (PrinterSetContext db = new PrinterSetContext())
+            {
+                materialnos = db.cybr_stbr_material.ToList().Where(m => ((ClassNo ?? "").Trim().Length == 0 || m.ch_material_seriesno.Trim() == ClassNo.Trim())
+                    && ((TypeNo ?? "").Trim().Length == 0 || m.ch_material_typeno.Trim() == TypeNo.Trim())
+                    && m.vch_materialname.Contains((DishName ?? "").Trim())).Select(m => m.ch_materialno).ToList();
+            }
+            // As with dishes, success is reported only when some add-on was chosen.
+            if (materialnos.Count == 0)
+                return;
+            DishPrint.ch_kind = '2';
+            new Printer.ProjectDishSet().InsertOrUpdate(DishPrint, materialnos);
+            view.Sussccess();
+        }
     }
 }

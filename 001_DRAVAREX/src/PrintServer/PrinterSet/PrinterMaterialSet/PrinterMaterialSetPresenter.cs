@@ -82,10 +82,10 @@ namespace PrintServer.PrinterSet.PrinterMaterialSet
             IList< cybr_cp_dish_print> datalist = new List<cybr_cp_dish_print>();
             using (PrinterSetContext db = new PrinterSetContext())
             {
-                // A left join keeps every stock material, even ones with no routing row yet; for
-                // those, all joined fields come back null.
+                // A left join on the add-on rows (kind '2') keeps every stock material, even ones
+                // with no routing row yet; for those, all joined fields come back null.
                 var dishlist = (from query in db.cybr_stbr_material
-                               join bo in db.cybr_cp_dish_print on query.ch_materialno equals bo.ch_dishno into tb
+                               join bo in db.cybr_cp_dish_print.Where(p => p.ch_kind == '2') on query.ch_materialno equals bo.ch_dishno into tb
                                from k in tb.DefaultIfEmpty()
                                select
                                    new
@@ -115,12 +115,11 @@ namespace PrintServer.PrinterSet.PrinterMaterialSet
                     datalist.Add( new cybr_cp_dish_print() { dishname = item.dishname, ch_dishno = item.ch_dishno, ch_cpmode = item.ch_cpmode ?? '0', ch_outflag = item.ch_outflag, ch_outmode = item.ch_outmode, int_areaid2 = item.int_areaid2, int_areaid3 = item.int_areaid3, int_areaout1 = item.int_areaout1, int_areaout2 = item.int_areaout2, int_areaout3 = item.int_areaout3, int_id2 = item.int_id2, int_id3 = item.int_id3, int_outid1 = item.int_outid1, int_outid2 = item.int_outid2, int_outid3 = item.int_outid3, int_areaid = item.int_areaid, int_id = item.int_id ,ch_kind='2'});
                 }
              }
-            // The built list is never passed to SetDataList here, so the view is not updated by
-            // this method.
             if (datalist == null || datalist.Count == 0)
             {
                 return;
             }
+            SetDataList(datalist);
         }
     }
 }
