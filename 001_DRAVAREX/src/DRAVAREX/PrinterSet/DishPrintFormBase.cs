@@ -70,11 +70,12 @@ namespace DRAVAREX.PrinterSet
             AddColumn("ch_dishno", "编码", null);
             AddColumn("dishname", "名称", null);
             AddColumn("cpModeName", "厨打方式", null);
-            foreach (string id in new[] { "int_id", "int_id2", "int_id3" }) AddColumn(id, "打印机", printers);
-            foreach (string id in new[] { "int_areaid", "int_areaid2", "int_areaid3" }) AddColumn(id, "区域", areas);
-            AddColumn("outModeName", "传菜方式", null);
-            foreach (string id in new[] { "int_outid1", "int_outid2", "int_outid3" }) AddColumn(id, "传菜打印机", printers);
-            foreach (string id in new[] { "int_areaout1", "int_areaout2", "int_areaout3" }) AddColumn(id, "传菜区域", areas);
+            string[] ids = { "int_id", "int_id2", "int_id3", "int_areaid", "int_areaid2", "int_areaid3", "int_outid1", "int_outid2", "int_outid3", "int_areaout1", "int_areaout2", "int_areaout3" };
+            for (int i = 0; i < ids.Length; i++)
+            {
+                if (i == 6) AddColumn("outModeName", "传菜方式", null);
+                AddColumn(ids[i], new[] { "打印机", "区域", "传菜打印机", "传菜区域" }[i / 3] + (i % 3 + 1), i / 3 % 2 == 0 ? printers : areas);
+            }
             dataGridView1.CellFormatting += dataGridView1_CellFormatting;
             dataGridView1.SelectionChanged += (s, e) => ShowRow(CurrentRow);
 
