@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,9 +17,10 @@ namespace DRAVAREX.Tests
     /// row, pick printers, save one or all, open the screen again.
     /// </summary>
     [Collection("db")]
-    public class PrinterDishFormTests
+    public class PrinterDishFormTests : IDisposable
     {
-        public PrinterDishFormTests()
+        /// <summary>The dishes, add-ons, printers and area of these tests leave with them.</summary>
+        public void Dispose()
         {
             using (PrinterSetContext db = new PrinterSetContext())
             {
@@ -31,6 +33,14 @@ namespace DRAVAREX.Tests
                 db.ExecuteCommand("delete from cybr_stbr_material_type where ch_material_typeno like {0}", "9%");
                 db.ExecuteCommand("delete from cybr_cp_project where int_id in ({0}, {1})", 1101, 1102);
                 db.ExecuteCommand("delete from cybr_cp_area where int_areaid = {0}", 1101);
+            }
+        }
+
+        public PrinterDishFormTests()
+        {
+            Dispose();
+            using (PrinterSetContext db = new PrinterSetContext())
+            {
                 db.cybr_bt_dish_series.InsertAllOnSubmit(new[] { new cybr_bt_dish_series { ch_seriesno = "91", vch_seriesname = "热菜" }, new cybr_bt_dish_series { ch_seriesno = "92", vch_seriesname = "凉菜" } });
                 db.cybr_bt_dish.InsertAllOnSubmit(new[] {
                     new cybr_bt_dish { ch_dishno = "T110001", vch_dishname = "宫保鸡丁", ch_seriesno = "91", ch_typeno = "9101", ch_eatflag = '1' },

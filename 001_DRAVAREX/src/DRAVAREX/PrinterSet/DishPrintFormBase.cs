@@ -78,6 +78,7 @@ namespace DRAVAREX.PrinterSet
             }
             dataGridView1.CellFormatting += dataGridView1_CellFormatting;
             dataGridView1.SelectionChanged += (s, e) => ShowRow(CurrentRow);
+            dataGridView1.DataBindingComplete += (s, e) => ShowRow(CurrentRow);
 
             labelInfo = new Label { Name = "labelInfo", Dock = DockStyle.Bottom, Height = 22, ForeColor = System.Drawing.Color.Blue };
             this.Controls.Add(dataGridView1);
@@ -143,7 +144,6 @@ namespace DRAVAREX.PrinterSet
         public void SetDataList(BindingList<cybr_cp_dish_print> DataList)
         {
             dataGridView1.DataSource = DataList;
-            ShowRow(CurrentRow);
         }
 
         public void SetPrinterProject(IList<initData> CurrentProjects)
