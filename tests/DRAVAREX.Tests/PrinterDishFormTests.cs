@@ -117,7 +117,12 @@ namespace DRAVAREX.Tests
                 Assert.Equal(1101, Row(form, "T110003").int_outid1);
                 Choose(form, "T110002");
                 Assert.Equal(1101, Find<ComboBox>(form, "comboPrinter1").SelectedValue);
+                // A stored setting is changed in place.
+                Find<ComboBox>(form, "comboPrinter2").SelectedValue = 1102;
+                Find<Button>(form, "btnSave").PerformClick();
+                Assert.Equal("保存成功", Find<Label>(form, "labelInfo").Text);
             }
+            Assert.Equal(1102, new ProjectDishSet().FirstOrDefault(d => d.ch_dishno.Trim() == "T110002").int_id2);
         }
 
         [Fact]
