@@ -137,10 +137,13 @@ namespace DRAVAREX.Tests
             using (var form = new PrinterDataSetForm())
             {
                 form.Show();
-                var closeMessage = new System.Windows.Forms.Timer() { Interval = 300 };
-                closeMessage.Tick += (s, e) => { closeMessage.Stop(); Application.OpenForms.Cast<Form>().First(query => query != form).Close(); };
-                closeMessage.Start();
-                Find<Button>(form, "btnReprint").PerformClick();
+                // The message box that asks to tick a task is closed by a timer.
+                using (var closeMessage = new System.Windows.Forms.Timer() { Interval = 300 })
+                {
+                    closeMessage.Tick += (s, e) => { closeMessage.Stop(); Application.OpenForms.Cast<Form>().First(query => query != form).Close(); };
+                    closeMessage.Start();
+                    Find<Button>(form, "btnReprint").PerformClick();
+                }
                 Assert.Equal("Y", Flags(mine).Substring(0, 1));
 
                 var printers = Find<ComboBox>(form, "cbProject");
