@@ -169,6 +169,7 @@ namespace DRAVAREX.Tests
                 Assert.Equal("33 P33", Find<ComboBox>(form, "cbSummary").Text);
                 Assert.Equal("34 P34", Find<ComboBox>(form, "cbBill").Text);
             }
+            DbFixture.Exec("delete from cybr_sys_parameter where vch_parameter in ('net_zd_projectid', 'net_jzd_projectid')");
 
             using (var form = new FrmSelectProject())
             {
