@@ -91,6 +91,11 @@ namespace DRAVAREX.PrinterSet
         {
             using (PrinterSetContext context = new PrinterSetContext())
             {
+                // A new area has no id yet: it takes the next one, before the id is read.
+                if (currentBindData[point].int_areaid == 0)
+                {
+                    currentBindData[point].int_areaid = (context.cybr_cp_area.Max(query => (int?)query.int_areaid) ?? 0) + 1;
+                }
                 int id = currentBindData[point].int_areaid;
                 // The area row and all its zone links are deleted first and then inserted again,
                 // so the submitted details replace the old set completely.
