@@ -26,7 +26,9 @@ namespace DRAVAREX.PrinterSet
             this.dataGridView2 = new DataGridView();
             this.colZoneNo = new DataGridViewTextBoxColumn();
             this.colZoneName = new DataGridViewTextBoxColumn();
-            this.colProject = new DataGridViewComboBoxColumn();
+            this.colProject = new DataGridViewTextBoxColumn();
+            this.label1 = new Label();
+            this.cmbProject = new ComboBox();
             this.btnNew = new Button();
             this.btnCancel = new Button();
             this.btnSave = new Button();
@@ -67,8 +69,13 @@ namespace DRAVAREX.PrinterSet
             this.dataGridView2.Location = new Point(272, 12);
             this.dataGridView2.Name = "dataGridView2";
             this.dataGridView2.RowHeadersWidth = 25;
-            this.dataGridView2.Size = new Size(400, 380);
+            this.dataGridView2.MultiSelect = false;
+            this.dataGridView2.ReadOnly = true;
+            this.dataGridView2.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView2.Size = new Size(400, 345);
             this.dataGridView2.TabIndex = 1;
+            this.dataGridView2.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dataGridView2_CellFormatting);
+            this.dataGridView2.SelectionChanged += new System.EventHandler(this.dataGridView2_SelectionChanged);
             this.colZoneNo.DataPropertyName = "ch_areano";
             this.colZoneNo.HeaderText = "区域编号";
             this.colZoneNo.ReadOnly = true;
@@ -78,10 +85,20 @@ namespace DRAVAREX.PrinterSet
             this.colZoneName.ReadOnly = true;
             this.colZoneName.Width = 120;
             this.colProject.DataPropertyName = "int_id";
-            this.colProject.DisplayMember = "vch_name";
             this.colProject.HeaderText = "打印方案";
-            this.colProject.ValueMember = "int_id";
+            this.colProject.ReadOnly = true;
             this.colProject.Width = 170;
+            // 
+            // label1, cmbProject: the project of the current zone
+            // 
+            this.label1.Location = new Point(272, 368);
+            this.label1.Size = new Size(60, 20);
+            this.label1.Text = "打印方案";
+            this.cmbProject.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbProject.Location = new Point(335, 365);
+            this.cmbProject.Name = "cmbProject";
+            this.cmbProject.Size = new Size(200, 20);
+            this.cmbProject.SelectionChangeCommitted += new System.EventHandler(this.cmbProject_SelectionChangeCommitted);
             // 
             // buttons
             // 
@@ -109,6 +126,8 @@ namespace DRAVAREX.PrinterSet
             this.ClientSize = new Size(684, 440);
             this.Controls.Add(this.dataGridView1);
             this.Controls.Add(this.dataGridView2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.cmbProject);
             this.Controls.Add(this.btnNew);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnSave);
@@ -133,7 +152,9 @@ namespace DRAVAREX.PrinterSet
         private DataGridView dataGridView2;
         private DataGridViewTextBoxColumn colZoneNo;
         private DataGridViewTextBoxColumn colZoneName;
-        private DataGridViewComboBoxColumn colProject;
+        private DataGridViewTextBoxColumn colProject;
+        private Label label1;
+        private ComboBox cmbProject;
         private Button btnNew;
         private Button btnCancel;
         private Button btnSave;

@@ -9,7 +9,8 @@ namespace DRAVAREX.PrinterSet
 {
     /// <summary>
     /// 区域厨打方案: the area schemes (cybr_cp_area) on the left, named in the grid, and for the
-    /// current one the printer project of each table zone (cybr_cp_area_detail) on the right.
+    /// current one the printer project of each table zone (cybr_cp_area_detail) on the right,
+    /// picked for the current zone in the list below them.
     /// Zones left on the blank project are not part of the scheme.
     /// </summary>
     public partial class PrinterAreaSet : Form, IPrinterAreaView
@@ -17,6 +18,7 @@ namespace DRAVAREX.PrinterSet
         PrinterAreaPresenter mPresenter;
         BindingList<cybr_cp_area> dataList;
         IList<cybr_cp_area_detail> details = new List<cybr_cp_area_detail>();
+        IList<cybr_cp_project> projects = new List<cybr_cp_project>();
 
         public PrinterAreaSet()
         {
@@ -103,6 +105,42 @@ namespace DRAVAREX.PrinterSet
             }
         }
 
+        /// <summary>The project column shows the name of the project id it holds.</summary>
+        private void dataGridView2_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            cybr_cp_project project = e.ColumnIndex == colProject.Index ? projects.FirstOrDefault(query => Equals(query.int_id, e.Value)) : null;
+            if (project != null)
+            {
+                e.Value = project.vch_name;
+                e.FormattingApplied = true;
+            }
+        }
+
+        private void dataGridView2_SelectionChanged(object sender, EventArgs e)
+        {
+            cybr_cp_area_detail detail = CurrentDetail;
+            if (detail != null)
+            {
+                cmbProject.SelectedValue = detail.int_id;
+            }
+        }
+
+        /// <summary>The project picked below the zones goes to the current zone.</summary>
+        private void cmbProject_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            cybr_cp_area_detail detail = CurrentDetail;
+            if (detail != null && cmbProject.SelectedValue != null)
+            {
+                detail.int_id = (int)cmbProject.SelectedValue;
+                dataGridView2.InvalidateRow(dataGridView2.CurrentRow.Index);
+            }
+        }
+
+        cybr_cp_area_detail CurrentDetail
+        {
+            get { return dataGridView2.CurrentRow == null || dataGridView2.CurrentRow.Index >= details.Count ? null : details[dataGridView2.CurrentRow.Index]; }
+        }
+
         #region IPrinterAreaView
 
         public PrinterAreaPresenter Presenter
@@ -141,13 +179,17 @@ namespace DRAVAREX.PrinterSet
 
         public void SetProjectDataList(IList<cybr_cp_project> Projects)
         {
-            colProject.DataSource = Projects;
+            projects = Projects;
+            cmbProject.DisplayMember = "vch_name";
+            cmbProject.ValueMember = "int_id";
+            cmbProject.DataSource = Projects;
         }
 
         public void SetDetailData(IList<cybr_cp_area_detail> Details)
         {
             details = Details;
             dataGridView2.DataSource = new BindingList<cybr_cp_area_detail>(Details);
+            dataGridView2_SelectionChanged(null, null);
         }
 
         #endregion
