@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using DalreVo;
 
 namespace dorredex
 {
@@ -136,7 +137,7 @@ namespace dorredex
                         _trade_status = GParam.TradeStatus.TRADE_SUCCESS;
                         lblLoading.Text = "支付成功！";
 
-                        GInit.SetLocalSysParam("ZFBPay", "flow_sn", "0", GParam.IniFile);
+                        SIIniFile.SetLocalSysParam("ZFBPay", "flow_sn", "0", GParam.IniFile);
 
                         this.Close();
                     }
@@ -176,9 +177,9 @@ namespace dorredex
             string url = "http://" + posIP + ":18911/PayServer/CreatAndPay1";
 
             _str = string.Empty;
-            GLog.WriteLog("创建交易,准备发送");
+            GLog.WLog("创建交易,准备发送");
             _str = MU.HttpReq(url, strPara);//采用同步请求，保证单线程进行
-            GLog.WriteLog("创建交易,接收=>" + _str);
+            GLog.WLog("创建交易,接收=>" + _str);
         }
 
         string _str = "";
@@ -195,25 +196,25 @@ namespace dorredex
                     str += string.Format("InnerException异常类型：{0}\r\n异常消息：{1}\r\n异常信息：{2}\r\n",
                         ex.InnerException.GetType().Name, ex.InnerException.Message, ex.InnerException.StackTrace);
                 }
-                GLog.WriteLog("付款时异常：" + str);
+                GLog.WLog("付款时异常：" + str);
                 if (ex is WebException)
                 {
                     WebException wex = (WebException)ex;
-                    GLog.WriteLog("付款时Web异常：" + wex.Message);
-                    GLog.WriteLog("付款时Web异常,Status：" + wex.Status.ToString());
+                    GLog.WLog("付款时Web异常：" + wex.Message);
+                    GLog.WLog("付款时Web异常,Status：" + wex.Status.ToString());
                     if (wex.Status != WebExceptionStatus.ConnectFailure && wex.Status != WebExceptionStatus.NameResolutionFailure)
                     {
-                        GLog.WriteLog("准备异常处理");
+                        GLog.WLog("准备异常处理");
                         PayExpProc();
                         return;
                     }
                     LabelReturnMsg = "支付失败：无法连接服务器，请检查网络连接！";
-                    GLog.WriteLog("bwTrans_RunWorkerCompleted:" + LabelReturnMsg);
+                    GLog.WLog("bwTrans_RunWorkerCompleted:" + LabelReturnMsg);
                     this.Close();
                     return;
                 }
                 LabelReturnMsg = "支付失败" + ex.Message;
-                GLog.WriteLog("bwTrans_RunWorkerCompleted:" + LabelReturnMsg);
+                GLog.WLog("bwTrans_RunWorkerCompleted:" + LabelReturnMsg);
                 this.Close();
             }
             else
@@ -231,7 +232,7 @@ namespace dorredex
                     {
                         msg = msg + "RST:" + _str;
                     }
-                    GLog.WriteLog(msg);
+                    GLog.WLog(msg);
                     PayExpProc();
                     return;
                 }
@@ -250,7 +251,7 @@ namespace dorredex
                         }
                         else if (r.result_code == "ORDER_SUCCESS_PAY_INPROCESS")
                         {
-                            GLog.WriteLog("result_code:" + r.result_code);
+                            GLog.WLog("result_code:" + r.result_code);
                             _TradeType = MyTradeType.payquery;
                             _preMsg = "等待顾客输入密码确认付款，请提示顾客输入密码\r\n(若顾客在手机上完成付款，本窗口会自动关闭)";
                             bwQuery.RunWorkerAsync();
@@ -282,16 +283,16 @@ namespace dorredex
             Thread.Sleep(5000);
             if (payinfo != null && string.IsNullOrEmpty(payinfo.flow_no) == false)
             {
-                GLog.WriteLog(@"交易状态查询开始,单号:" + payinfo.flow_no);
+                GLog.WLog(@"交易状态查询开始,单号:" + payinfo.flow_no);
             }
             string strPara = JsonConvert.SerializeObject(this.payinfo);
             string posIP = GParam.WCFIP;
             string url = "http://" + posIP + ":18911/PayServer/PayQuery1";
 
             _str = string.Empty;
-            GLog.WriteLog("交易状态查询开始,准备发送");
+            GLog.WLog("交易状态查询开始,准备发送");
             _str = MU.HttpReq(url, strPara);//采用同步请求，保证单线程进行
-            GLog.WriteLog("交易状态,收到数据=>" + _str);
+            GLog.WLog("交易状态,收到数据=>" + _str);
         }
 
         int queryCount = 0;
@@ -300,7 +301,7 @@ namespace dorredex
             if (e.Error != null)
             {
                 Exception ex = (Exception)e.Error;
-                GLog.WriteLog(@"查询交易状态时异常:" + MU.GED(ex));
+                GLog.WLog(@"查询交易状态时异常:" + MU.GED(ex));
             }
             {
                 //转换json
@@ -311,7 +312,7 @@ namespace dorredex
                 }
                 catch (Exception ex)
                 {
-                    GLog.WriteLog("bwQuery_RunWorkerCompleted转换JSON时出错：" + ex.Message);
+                    GLog.WLog("bwQuery_RunWorkerCompleted转换JSON时出错：" + ex.Message);
                 }
                 if (r != null)
                 {
@@ -381,7 +382,7 @@ namespace dorredex
                     string msg = "正在确认顾客是否已经付款（可能正在输入密码），请重试！";
                     MU.ShowOK_top(msg);
                 }
-                GLog.WriteLog("已查询次数：" + queryCount.ToString());
+                GLog.WLog("已查询次数：" + queryCount.ToString());
                 bwQuery.RunWorkerAsync();
             }
         }
@@ -396,16 +397,16 @@ namespace dorredex
         {
             if (payinfo != null && string.IsNullOrEmpty(payinfo.flow_no) == false)
             {
-                GLog.WriteLog(@"退款开始,商户退款单号:" + payinfo.flow_no);
+                GLog.WLog(@"退款开始,商户退款单号:" + payinfo.flow_no);
             }
             string strPara = JsonConvert.SerializeObject(this.payinfo);
             string posIP = GParam.WCFIP;
             string url = "http://" + posIP + ":18911/PayServer/Refund1";
 
             _str = string.Empty;
-            GLog.WriteLog("退款开始,准备发送");
+            GLog.WLog("退款开始,准备发送");
             _str = MU.HttpReq(url, strPara);//采用同步请求，保证单线程进行
-            GLog.WriteLog("退款收到数据=>" + _str);
+            GLog.WLog("退款收到数据=>" + _str);
         }
 
         private void bwRefund_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -415,7 +416,7 @@ namespace dorredex
                 Exception ex = (Exception)e.Error;
                 LabelReturnMsg = "退款失败:" + ex.Message;
                 MU.ShowOK_top(LabelReturnMsg);
-                GLog.WriteLog(LabelReturnMsg);
+                GLog.WLog(LabelReturnMsg);
                 this.Close();
                 return;
             }
@@ -429,7 +430,7 @@ namespace dorredex
             {
                 LabelReturnMsg = "退款失败:" + ex.Message;
                 MU.ShowOK_top(LabelReturnMsg);
-                GLog.WriteLog(LabelReturnMsg);
+                GLog.WLog(LabelReturnMsg);
             }
             if (r != null)
             {
@@ -447,21 +448,21 @@ namespace dorredex
                     {
                         LabelReturnMsg = "退款失败，失败原因:" + r.detail_error_des;
                         MU.ShowOK_top(LabelReturnMsg);
-                        GLog.WriteLog(LabelReturnMsg);
+                        GLog.WLog(LabelReturnMsg);
                     }
                 }
                 else
                 {
                     LabelReturnMsg = "退款失败，失败原因:" + r.error;
                     MU.ShowOK_top(LabelReturnMsg);
-                    GLog.WriteLog(LabelReturnMsg);
+                    GLog.WLog(LabelReturnMsg);
                 }
             }
             else
             {
                 LabelReturnMsg = "退款失败，失败原因:未能连接到服务。";
                 MU.ShowOK_top(LabelReturnMsg);
-                GLog.WriteLog(LabelReturnMsg);
+                GLog.WLog(LabelReturnMsg);
             }
             this.Close();
         }

@@ -10,6 +10,7 @@ namespace ObneNex
     using System.Text;
     using System.Windows.Forms;
     using Newtonsoft.Json;
+    using DalreVo;
     using ThoughtWorks.QRCode.Codec;
 
     public class FrmMain : Form

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using System.Threading;
 using System.Net;
+using DalreVo;
 
 
 namespace ObneNex
