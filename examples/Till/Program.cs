@@ -1,11 +1,14 @@
 // The till's part, which the host program does: fill the pay info object from one INI section,
 // field by field, point it at this machine, call the payment library's entry and print what it
-// returns.   mono Till.exe <section> <input.ini>   section Wxpay: WeChat (005_DalreVo)
+// returns.   mono Till.exe <section> <input.ini>   section Wxpay: WeChat (005_DalreVo),
+// AlipayV2: Alipay 2.0 (004_ObneNex), Alipay: old Alipay (003_dorredex; InArgs 0 pay, 1 refund).
 using System;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
 using DalreVo;
+using dorredex;
+using ObneNex;
 using Newtonsoft.Json;
 
 static class Program
@@ -22,6 +25,22 @@ static class Program
                 WxPayInfo wx = Fill(new WxPayInfo(), section, ini);
                 wx.wxpay_serverip = "127.0.0.1";
                 result = new EvmetorWxpayMain().Main(wx);
+                break;
+            case "AlipayV2":
+                AlipayV2PayInfo ali2 = Fill(new AlipayV2PayInfo(), section, ini);
+                ali2.server_ip = "127.0.0.1";
+                Ali2ReturnToProduct rt = new Ali2ReturnToProduct();
+                new ObneNex.FrmMain(ali2, rt).ShowDialog();
+                result = rt;
+                break;
+            case "Alipay":
+                dorredex.GParam.WCFIP = "127.0.0.1";
+                dorredex.GParam.InArgs = new[] { SIIniFile.GetLocalSysParam(section, "InArgs", "0", ini) };
+                dorredex.GParam.AppName = "Till";
+                FrmPayBarCode.payinfo = Fill(new PayInfo(), section, ini);
+                FrmPayBarCode frm = new FrmPayBarCode();
+                frm.ShowDialog();
+                result = new { frm.IsCancel, FrmPayBarCode._returnMoney, FrmPayBarCode._returnMemo };
                 break;
             default:
                 Console.Error.WriteLine("unknown section " + section);
