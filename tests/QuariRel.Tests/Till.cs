@@ -60,7 +60,7 @@ namespace QuariRel.Tests
             return JObject.Parse(Start("Till.exe", "Wxpay TillInput.ini", whileOpen));
         }
 
-        string Start(string exe, string args, Action whileOpen)
+        public string Start(string exe, string args, Action whileOpen)
         {
             Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, exe) + "\" " + args) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardOutput = true });
             var output = p.StandardOutput.ReadToEndAsync();
