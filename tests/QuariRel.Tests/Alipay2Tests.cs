@@ -48,6 +48,23 @@ namespace QuariRel.Tests
             Assert.Equal(new object[] { 0, null }, new object[] { (int)r["tradeflag"], (string)r["out_trade_no"] });
         }
 
+        // The wait dialog's cancel is enabled after 30 seconds; it closes the unpaid order on the server.
+        [Fact]
+        public void Type0Sale_WaitCancelClosesUnpaidOrder()
+        {
+            JObject r = Ali2("interface_type=0;sell_way=A;flow_no=" + Flow + "10;total_amount=2.00", () =>
+            {
+                Till.Xdo("支付宝2.0 [", "28" + Flow + "100000000000", "Return");
+                Thread.Sleep(33000);
+                Till.Xdo("取消(&N)", null, "Return");
+                Thread.Sleep(6000);
+                Till.Xdo("支付宝2.0 [", null, "Escape");
+            });
+            Assert.Equal(0, (int)r["tradeflag"]);
+            string otn = till.Ini("Ali2LastQueryOrder.ini")["out_trade_no"];
+            Assert.Equal("TRADE_CLOSED", (string)Ali2("interface_type=3;out_trade_no=" + otn)["trade_status"]);
+        }
+
         [Fact]
         public void Type0Refund()
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -26,6 +27,22 @@ namespace QuariRel.Tests
             Assert.Equal(new object[] { false, 12.50m, Flow + "1" }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"], (string)r["_returnMemo"] });
             r = Ali("InArgs=1;flow_no=" + Flow + "1;pay_amt=12.50", () => Till.Xdo("Till", null, "Return"));
             Assert.Equal(new object[] { false, 12.50m }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"] });
+        }
+
+        // Unpaid: the wait dialog asks at the third, sixth and ninth query; the cashier gives up at the ninth.
+        [Fact]
+        public void Pay_Unpaid_PromptsAtThirdSixthNinthQuery_CashierCancels()
+        {
+            JObject r = Ali("InArgs=0;flow_no=" + Flow + "3;pay_amt=3.00", () =>
+            {
+                Till.Xdo("Till", "28" + Flow.Substring(1) + "33333333333", "Return");
+                foreach (string[] answer in new[] { new[] { "OK", "Return" }, new[] { "Cancel", "Return" }, new[] { "Cancel", "Escape" } })
+                {
+                    Thread.Sleep(12000);
+                    Till.Xdo(answer[0], null, answer[1]);
+                }
+            });
+            Assert.Equal(new object[] { true, 0m }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"] });
         }
 
         [Fact]
