@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using static DRAVAREX.Printer.Printer;
 
 namespace DRAVAREX.Printer
 {
@@ -70,12 +71,12 @@ namespace DRAVAREX.Printer
             string[] fNames = new string[] { "F" };
             // Finished "F" files are skipped. The first remaining file in the sorted order is the
             // one returned.
-            string fname = files.FirstOrDefault(query => !(fNames.Contains(query.Substring(query.LastIndexOf("\\") + 1, 1))));
+            string fname = files.FirstOrDefault(query => !(fNames.Contains(Path.GetFileName(query).Substring(0, 1))));
             if (fname == null)
             {
                 return null;
             }
-            fileName = fname.Substring(fname.LastIndexOf("\\") + 1);
+            fileName = Path.GetFileName(fname);
             try
             {
                 using (FileStream writerFileStream = new FileStream(fname, FileMode.Open))

@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using static DRAVAREX.Printer.Printer;
 
 namespace DRAVAREX.Printer
 {
