@@ -100,7 +100,7 @@ namespace QuariRel.Tests
 
         static string Tool(string args)
         {
-            Process x = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
+            Process x = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 });
             string output = x.StandardOutput.ReadToEnd();
             x.WaitForExit(20000);
             return output;
