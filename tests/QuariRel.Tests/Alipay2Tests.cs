@@ -18,7 +18,7 @@ namespace QuariRel.Tests
             File.Delete(Path.Combine(till.Dir, "AlipayV2Result.ini"));
             File.WriteAllText(Path.Combine(till.Dir, "TillInput.ini"), "[AlipayV2]\r\napp_id=2016000000000001\r\nstore_id=S01\r\nsoftdog_id=12345678\r\nbranch_no=01\r\n"
                 + keys.Replace(";", "\r\n") + "\r\n");
-            return JObject.Parse(till.Start("Till.exe", "AlipayV2 TillInput.ini", whileOpen));
+            return JObject.Parse(till.Start("Till.exe", "AlipayV2 TillInput.ini", p => whileOpen?.Invoke()));
         }
 
         /// <summary>interface_type 6 with a code the test marked paid: a paid order's number.</summary>

@@ -16,7 +16,7 @@ namespace QuariRel.Tests
         JObject Ali(string keys, Action whileOpen)
         {
             File.WriteAllText(Path.Combine(till.Dir, "TillInput.ini"), "[Alipay]\r\n" + keys.Replace(";", "\r\n") + "\r\n");
-            return JObject.Parse(till.Start("Till.exe", "Alipay TillInput.ini", whileOpen));
+            return JObject.Parse(till.Start("Till.exe", "Alipay TillInput.ini", p => whileOpen?.Invoke()));
         }
 
         [Fact]
