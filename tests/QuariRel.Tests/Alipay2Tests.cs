@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using Newtonsoft.Json.Linq;
@@ -13,12 +14,13 @@ namespace QuariRel.Tests
         static readonly string Flow = new Random().Next(10000, 99999).ToString();
         public Alipay2Tests(Till t) { till = t; }
 
-        JObject Ali2(string keys, Action whileOpen = null)
+        JObject Ali2(string keys, Action<Process> whileOpen = null)
         {
             File.Delete(Path.Combine(till.Dir, "AlipayV2Result.ini"));
             File.WriteAllText(Path.Combine(till.Dir, "TillInput.ini"), "[AlipayV2]\r\napp_id=2016000000000001\r\nstore_id=S01\r\nsoftdog_id=12345678\r\nbranch_no=01\r\n"
                 + keys.Replace(";", "\r\n") + "\r\n");
-            return JObject.Parse(till.Start("Till.exe", "AlipayV2 TillInput.ini", p => whileOpen?.Invoke()));
+            string output = till.Start("Till.exe", "AlipayV2 TillInput.ini", whileOpen);
+            return output.Trim().Length == 0 ? null : JObject.Parse(output);
         }
 
         /// <summary>interface_type 6 with a code the test marked paid: a paid order's number.</summary>
@@ -36,7 +38,7 @@ namespace QuariRel.Tests
         {
             string code = "28" + Flow + "010000000000";
             JObject r = Ali2("interface_type=0;sell_way=A;TestBeforePay=1;flow_no=" + Flow + "01;total_amount=8.80",
-                () => { Till.Xdo("支付宝2.0 [", null); Thread.Sleep(2000); Till.Xdo("支付宝2.0 [", code, "Return"); Till.Xdo("(若顾客在手机上完成付款", null); Till.Paid("auth_code", code); });
+                p => { Till.Xdo("支付宝2.0 [", null); Thread.Sleep(2000); Till.Xdo("支付宝2.0 [", code, "Return"); Till.Xdo("(若顾客在手机上完成付款", null); Till.Paid("auth_code", code); });
             Assert.Equal(new object[] { 1, 8.80m, code }, new object[] { (int)r["tradeflag"], (decimal)r["receipt_amount"], (string)r["auth_code"] });
         }
 
@@ -44,7 +46,7 @@ namespace QuariRel.Tests
         public void Type0Sale_EmptyCodeRefused_EscLeavesUnpaid()
         {
             JObject r = Ali2("interface_type=0;sell_way=A;flow_no=" + Flow + "02;total_amount=1.00",
-                () => { Till.Xdo("支付宝2.0 [", null, "Return"); Till.Xdo("手机条码不能为空！", null, "Escape"); });
+                p => { Till.Xdo("支付宝2.0 [", null, "Return"); Till.Xdo("手机条码不能为空！", null, "Escape"); });
             Assert.Equal(new object[] { 0, null }, new object[] { (int)r["tradeflag"], (string)r["out_trade_no"] });
         }
 
@@ -52,7 +54,7 @@ namespace QuariRel.Tests
         [Fact]
         public void Type0Sale_WaitCancelClosesUnpaidOrder()
         {
-            JObject r = Ali2("interface_type=0;sell_way=A;flow_no=" + Flow + "10;total_amount=2.00", () =>
+            JObject r = Ali2("interface_type=0;sell_way=A;flow_no=" + Flow + "10;total_amount=2.00", p =>
             {
                 Till.Xdo("支付宝2.0 [", "28" + Flow + "100000000000", "Return");
                 Thread.Sleep(33000);
@@ -63,6 +65,18 @@ namespace QuariRel.Tests
             Assert.Equal(0, (int)r["tradeflag"]);
             string otn = till.Ini("Ali2LastQueryOrder.ini")["out_trade_no"];
             Assert.Equal("TRADE_CLOSED", (string)Ali2("interface_type=3;out_trade_no=" + otn)["trade_status"]);
+        }
+
+        // A sale cut off while polling stays in Ali2LastQueryOrder.ini; the next sale with its flow and amount resumes it.
+        [Fact]
+        public void Type0Sale_CutOffWhilePolling_ResumedNextTime()
+        {
+            string code = "28" + Flow + "110000000000", keys = "interface_type=0;sell_way=A;flow_no=" + Flow + "11;total_amount=4.00";
+            Assert.Null(Ali2(keys, p => { Till.Xdo("支付宝2.0 [", code, "Return"); Till.Xdo("(若顾客在手机上完成付款", null); Thread.Sleep(3000); p.Kill(); }));
+            string otn = till.Ini("Ali2LastQueryOrder.ini")["out_trade_no"];
+            Till.Paid("auth_code", code);
+            JObject r = Ali2(keys, p => Till.Xdo("提示", null, "Return"));
+            Assert.Equal(new object[] { 1, otn }, new object[] { (int)r["tradeflag"], (string)r["out_trade_no"] });
         }
 
         [Fact]
