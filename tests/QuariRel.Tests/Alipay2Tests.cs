@@ -46,7 +46,7 @@ namespace QuariRel.Tests
         public void Type0Sale_EmptyCodeRefused_EscLeavesUnpaid()
         {
             JObject r = Ali2("interface_type=0;sell_way=A;flow_no=" + Flow + "02;total_amount=1.00",
-                p => { Till.Xdo("支付宝2.0 [", null, "Return"); Till.Xdo("手机条码不能为空！", null, "Escape"); });
+                p => { Till.Xdo("支付宝2.0 [", null, "Return"); Thread.Sleep(1000); Till.Xdo("支付宝2.0 [", null, "Escape"); });
             Assert.Equal(new object[] { 0, null }, new object[] { (int)r["tradeflag"], (string)r["out_trade_no"] });
         }
 

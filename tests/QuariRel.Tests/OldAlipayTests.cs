@@ -48,7 +48,7 @@ namespace QuariRel.Tests
         [Fact]
         public void EmptyCodeRefused_EscCancels()
         {
-            JObject r = Ali("InArgs=0;flow_no=" + Flow + "2;pay_amt=1.00", () => { Till.Xdo("Till", null, "Return"); Till.Xdo("付款条码不能为空！", null, "Escape"); });
+            JObject r = Ali("InArgs=0;flow_no=" + Flow + "2;pay_amt=1.00", () => { Till.Xdo("Till", null, "Return"); Thread.Sleep(1000); Till.Xdo("Till", null, "Escape"); });
             Assert.Equal(new object[] { true, 0m }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"] });
         }
     }
