@@ -100,10 +100,9 @@ namespace QuariRel.Tests
             string id = null;
             for (int i = 0; i < 300 && id == null; i++)
             {
-                string[] ids = Tool("search --onlyvisible --name .").Split('\n');
-                string[] names = Tool("search --onlyvisible --name . getwindowname %@").Split('\n');
-                for (int j = 0; j < ids.Length && j < names.Length && id == null; j++)
-                    if (names[j].StartsWith(title)) id = ids[j];
+                // One name at a time: a multi-line label's name spans several output lines.
+                foreach (string w in Tool("search --onlyvisible --name .").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                    if (id == null && Tool("getwindowname " + w).StartsWith(title)) id = w;
                 if (id == null) Thread.Sleep(100);
             }
             if (id == null) throw new TimeoutException("no window " + title + ": " + Tool("search --name . getwindowname %@").Replace("\n", "|"));
