@@ -75,6 +75,7 @@ namespace DRAVAREX
                 printerMsg = ShowMsg;
                 showinfo1 = new showcurrentinfo(showinfos1);
                 showinfo2 = new showcurrentinfo(showinfos2);
+                dbtest = new SystemDbManager();
                 // When settings cannot be loaded, the setup dialog opens and the constructor
                 // returns early. The menu visibility, database check and project list below are
                 // then skipped.
@@ -120,7 +121,6 @@ namespace DRAVAREX
                     }
                 }
 
-                dbtest = new SystemDbManager();
                 // Tables are prepared and projects loaded only when the database is reachable.
                 // Otherwise the panel stays empty until printing is started.
                 if(dbtest.IsConnectect())
