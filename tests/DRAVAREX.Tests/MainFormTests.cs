@@ -1,0 +1,188 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DRAVAREX.BLL;
+using DRAVAREX.Common;
+using Microsoft.Win32;
+using Xunit;
+
+namespace DRAVAREX.Tests
+{
+    /// <summary>
+    /// MainForm's own jobs, driven through the window: printer project 1 (listed in
+    /// printlist.xml) is the stand-in printer on 127.0.0.31.
+    /// </summary>
+    [Collection("db")]
+    public class MainFormTests : IClassFixture<ReceiptPrinterFixture>, IDisposable
+    {
+        readonly ReceiptPrinterFixture printer;
+
+        static MainFormTests()
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "dravarex-registry-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public MainFormTests(ReceiptPrinterFixture printer)
+        {
+            this.printer = printer;
+            new SystemDbManager().CMDataTable();
+            Dispose();
+            DbFixture.Exec("insert into cybr_cp_project (int_id, vch_name, ch_printer_mode, ch_ipaddress, prn_speed, ch_printcut, ch_repno, ch_repno1, ch_repno2, ch_repno3, ch_repno4, ch_cp_print, ch_out_print) " +
+                "values (1, '前台', '2', '" + ReceiptPrinterFixture.Ip + "', 500, 'A', '3001', '4001', '5001', '6001', '7001', 'N', 'N')");
+        }
+
+        public void Dispose()
+        {
+            DbFixture.Exec("delete from cybr_net_u_orderdish where int_printid in (select int_printid from cybr_net_u_master where int_print_projectid = 1)");
+            DbFixture.Exec("delete from cybr_net_u_master where int_print_projectid = 1");
+            DbFixture.Exec("delete from cybr_u_cp_detail where int_flowID in (select int_flowID from cybr_u_cp where int_print_id = 1)");
+            DbFixture.Exec("delete from cybr_u_cp where int_print_id = 1");
+            DbFixture.Exec("delete from cybr_cp_project where int_id = 1");
+        }
+
+        static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void WaitFor(Func<bool> done, int seconds)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !done() && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        /// <summary>Settings saved, the window opened.</summary>
+        static MainForm Open()
+        {
+            Settings.Instance.MainServerName = "Demo食通天";
+            Settings.Instance.ServerStat = false;
+            Settings.Instance.SaveSettings();
+            MainForm form = new MainForm();
+            Load(form);
+            return form;
+        }
+
+        /// <summary>
+        /// Raises Load as Show does: under Mono without a window manager Show itself waits forever
+        /// for the window that Load hides to the tray.
+        /// </summary>
+        static void Load(MainForm form)
+        {
+            IntPtr handle = form.Handle;
+            typeof(Form).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Closes every message box and dialog but the main window while it runs.</summary>
+        static System.Windows.Forms.Timer AnswerDialogs(Action<Form> answer)
+        {
+            var timer = new System.Windows.Forms.Timer() { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(query => !(query is MainForm)).ToList())
+                    answer(open);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void First_run_setup_is_saved_and_auto_start_begins_printing()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\DRAVAREX", false);
+            MainForm form;
+            bool answered = false;
+            using (AnswerDialogs(open =>
+            {
+                if (!(open is PrintInitSet)) { open.Close(); return; }
+                if (answered) return;
+                answered = true;
+                open.Controls["txtServerName"].Text = "Demo食通天";
+                ((CheckBox)open.Controls["chkServerStat"]).Checked = true;
+                ((NumericUpDown)open.Controls["nudServerTimeSpan"]).Value = 1;
+                open.BeginInvoke((Action)((Button)open.Controls["btnSave"]).PerformClick);
+            }))
+            {
+                form = new MainForm();
+            }
+            using (form)
+            {
+                Assert.True(Settings.Instance.LoadSettings());
+                Assert.Equal("Demo食通天", Settings.Instance.MainServerName);
+                Assert.Contains("Data Source=127.0.0.1", File.ReadAllText(typeof(MainForm).Assembly.Location + ".config"));
+
+                Load(form);
+                var start = Field<ToolStripButton>(form, "开始NToolStripButton");
+                WaitFor(() => !start.Enabled, 30);
+                Assert.False(start.Enabled);
+                Field<ToolStripButton>(form, "停止SToolStripButton").PerformClick();
+                Assert.True(start.Enabled);
+            }
+        }
+
+        [Fact]
+        public void Start_prints_a_kitchen_ticket_and_a_bill_counts_them_and_stop_ends_printing()
+        {
+            DbFixture.Exec("insert into cybr_u_cp (int_print_id, vch_type, ch_billno, vch_tablename, ch_flag, dt_operdate) values (1, '1', 'K2612130001401', 'A08', '0', getdate())");
+            DbFixture.Exec("insert into cybr_net_u_master (int_flowid, int_printid, ch_type, ch_billno, ch_payno, vch_tablename, int_person, num_cost, dt_bill_operdate, ch_printflag, int_print_projectid, togo_address) " +
+                "values (1401, 1401, '1', 'B2612130001401', 'P2612130001401', 'A01', 2, 76.00, getdate(), 'N', 1, '')");
+            using (MainForm form = Open())
+            {
+                Field<ToolStripButton>(form, "开始NToolStripButton").PerformClick();
+                var finished = Field<Label>(form, "lblFinishSheets");
+                WaitFor(() => finished.Text == "2", 30);
+                Field<ToolStripButton>(form, "停止SToolStripButton").PerformClick();
+
+                Assert.Equal("2", finished.Text);
+                Assert.Contains("K2612130001401", printer.Printed());
+                Assert.Contains("B2612130001401", printer.Printed());
+                Assert.Equal("Y", DbScalar("select ch_flag from cybr_u_cp where ch_billno = 'K2612130001401'"));
+                Assert.Equal("Y", DbScalar("select ch_printflag from cybr_net_u_master where int_flowid = 1401"));
+                Assert.False(ClientConfig.Instance.IsCreateTaskWork);
+                Assert.Equal("1", Field<Label>(form, "lblProjectNum").Text);
+            }
+        }
+
+        static string DbScalar(string sql)
+        {
+            using (SqlDbHelper db = new SqlDbHelper(ClientConfig.Instance.ConnectStr))
+                return db.ExecuteQueryAsSingle(sql, CommandType.Text).ToString();
+        }
+
+        [Fact]
+        public void Printer_button_of_printlist_feeds_paper_while_printing_is_stopped()
+        {
+            using (MainForm form = Open())
+            using (AnswerDialogs(open => open.Close()))
+            {
+                var button = (Button)Field<Panel>(form, "printerSee").Controls["btn1"];
+                typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+                Assert.Contains("=== job", printer.Printed());
+            }
+        }
+
+        [Fact]
+        public void Log_line_is_copied_and_the_window_hides_to_the_tray_and_shows_again()
+        {
+            using (MainForm form = Open())
+            using (AnswerDialogs(open => open.Close()))
+            {
+                var log = Field<ListBox>(form, "lbView");
+                log.Items.Add("错误 line 7");
+                log.SelectedIndex = 0;
+                Field<ToolStripMenuItem>(form, "复制ToolStripMenuItem").PerformClick();
+                Assert.Equal("错误 line 7", Clipboard.GetText());
+
+                form.Close();
+                Assert.False(form.IsDisposed);
+                Assert.True(Field<NotifyIcon>(form, "notifyIcon1").Visible);
+                Field<ToolStripMenuItem>(form, "toolStripMenuItem1").PerformClick();
+                Assert.True(form.ShowInTaskbar && !Field<NotifyIcon>(form, "notifyIcon1").Visible);
+            }
+        }
+    }
+}
