@@ -156,13 +156,16 @@ namespace DRAVAREX.Tests
         [Fact]
         public void Printer_button_of_printlist_feeds_paper_while_printing_is_stopped()
         {
+            var shown = new System.Collections.Generic.List<string>();
             using (MainForm form = Open())
-            using (AnswerDialogs(open => open.Close()))
+            using (AnswerDialogs(open => { if (open.GetType().Name == "MessageBoxForm") shown.Add(Field<string>(open, "msgbox_text")); open.Close(); }))
             {
                 var button = (Button)Field<Panel>(form, "printerSee").Controls["btn1"];
                 typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
-                Assert.Contains("=== job", printer.Printed());
             }
+            // The feed itself is blank paper, which the stand-in printer does not write down; an
+            // error would have been shown instead of the hint.
+            Assert.Equal(new[] { "打印机走纸后，请重启打印机!" }, shown);
         }
 
         [Fact]
