@@ -143,7 +143,7 @@ namespace DRAVAREX.Tests
                 Assert.Equal("Y", DbScalar("select ch_flag from cybr_u_cp where ch_billno = 'K2612130001401'"));
                 Assert.Equal("Y", DbScalar("select ch_printflag from cybr_net_u_master where int_flowid = 1401"));
                 Assert.False(ClientConfig.Instance.IsCreateTaskWork);
-                Assert.Equal("1", Field<Label>(form, "lblProjectNum").Text);
+                Assert.Equal(DbScalar("select count(*) from cybr_cp_project"), Field<Label>(form, "lblProjectNum").Text);
             }
         }
 
