@@ -38,6 +38,9 @@ namespace DRAVAREX.Tests
 
         public void Dispose()
         {
+            // The tray balloons and dialogs the window left go too, so no later screen meets them.
+            foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                open.Dispose();
             DbFixture.Exec("delete from cybr_net_u_orderdish where int_printid in (select int_printid from cybr_net_u_master where int_print_projectid = 1)");
             DbFixture.Exec("delete from cybr_net_u_master where int_print_projectid = 1");
             DbFixture.Exec("delete from cybr_u_cp_detail where int_flowID in (select int_flowID from cybr_u_cp where int_print_id = 1)");
