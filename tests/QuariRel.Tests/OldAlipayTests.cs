@@ -37,10 +37,7 @@ namespace QuariRel.Tests
             {
                 Till.Xdo("Till", "28" + Flow.Substring(1) + "33333333333", "Return");
                 foreach (string[] answer in new[] { new[] { "OK", "Return" }, new[] { "Cancel", "Return" }, new[] { "Cancel", "Escape" } })
-                {
-                    Thread.Sleep(12000);
-                    Till.Xdo(answer[0], null, answer[1]);
-                }
+                    Till.Gone(Till.Xdo(answer[0], null, answer[1]));
             });
             Assert.Equal(new object[] { true, 0m }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"] });
         }

@@ -23,6 +23,7 @@ namespace QuariRel.Tests
     {
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "till-" + Guid.NewGuid().ToString("N"));
         readonly Process server;
+        static Process running;
 
         public Till()
         {
@@ -63,7 +64,7 @@ namespace QuariRel.Tests
 
         public string Start(string exe, string args, Action<Process> whileOpen)
         {
-            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, exe) + "\" " + args) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardOutput = true });
+            Process p = running = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, exe) + "\" " + args) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardOutput = true });
             var output = p.StandardOutput.ReadToEndAsync();
             whileOpen?.Invoke(p);
             if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException(exe + " did not end"); }
@@ -91,25 +92,48 @@ namespace QuariRel.Tests
         }
 
         /// <summary>
-        /// Waits until a window whose title starts with title is shown, puts the pointer on it
-        /// (with no window manager the keyboard follows the pointer), types text and presses the
-        /// keys (xdotool).
+        /// Waits until a window whose title starts with title is shown and its program is idle,
+        /// puts the pointer on it (with no window manager the keyboard follows the pointer), types text and presses the keys (xdotool),
+        /// letting the program take each before the next. Returns the window.
         /// </summary>
-        public static void Xdo(string title, string text, params string[] keys)
+        public static string Xdo(string title, string text, params string[] keys)
         {
             string id = null;
-            for (int i = 0; i < 300 && id == null; i++)
+            for (Stopwatch sw = Stopwatch.StartNew(); id == null; Thread.Sleep(200))
             {
                 // One name at a time: a multi-line label's name spans several output lines.
                 foreach (string w in Tool("search --onlyvisible --name .").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
                     if (id == null && Tool("getwindowname " + w).StartsWith(title)) id = w;
-                if (id == null) Thread.Sleep(100);
+                if (id == null && (sw.Elapsed.TotalSeconds > 90 || running.HasExited))
+                    throw new TimeoutException("no window " + title + (running.HasExited ? " (program ended)" : "") + ": " + Tool("search --name . getwindowname %@").Replace("\n", "|"));
             }
-            if (id == null) throw new TimeoutException("no window " + title + ": " + Tool("search --name . getwindowname %@").Replace("\n", "|"));
-            Thread.Sleep(500);
-            Tool("mousemove --window " + id + " 20 20");
-            if (text != null) Tool("type --delay 30 " + text);
-            foreach (string k in keys) { Thread.Sleep(300); Tool("key " + k); }
+            Idle();
+            Tool("mousemove --sync --window " + id + " 20 20");
+            Idle();
+            if (text != null) { Tool("type --delay 50 " + text); Idle(); }
+            foreach (string k in keys) { Tool("key " + k); Idle(); }
+            return id;
+        }
+
+        /// <summary>Waits until the window is gone (a dialog answered).</summary>
+        public static void Gone(string id)
+        {
+            for (Stopwatch sw = Stopwatch.StartNew(); Tool("search --onlyvisible --name .").Split('\n').Contains(id); Thread.Sleep(200))
+                if (sw.Elapsed.TotalSeconds > 60) throw new TimeoutException("window " + id + " stays");
+        }
+
+        /// <summary>Waits (at most 30 s) until the running program used no CPU for half a second: it has taken its input.</summary>
+        static void Idle()
+        {
+            Func<string> cpu = () => { try { return string.Join(" ", File.ReadAllText("/proc/" + running.Id + "/stat").Split(')')[1].Split(' ').Skip(12).Take(2)); } catch (Exception) { return ""; } };
+            string last = cpu();
+            for (Stopwatch sw = Stopwatch.StartNew(); sw.Elapsed.TotalSeconds < 30; )
+            {
+                Thread.Sleep(500);
+                string now = cpu();
+                if (now == last) return;
+                last = now;
+            }
         }
 
         static string Tool(string args)
