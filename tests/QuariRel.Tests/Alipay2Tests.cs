@@ -46,20 +46,19 @@ namespace QuariRel.Tests
         public void Type0Sale_EmptyCodeRefused_EscLeavesUnpaid()
         {
             JObject r = Ali2("interface_type=0;sell_way=A;flow_no=" + Flow + "02;total_amount=1.00",
-                p => { Till.Xdo("支付宝2.0 [", null, "Return"); Thread.Sleep(1000); Till.Xdo("支付宝2.0 [", null, "Escape"); });
+                p => { Till.Xdo("支付宝2.0 [", null, "Return"); Till.Xdo("支付宝2.0 [", null, "Escape"); });
             Assert.Equal(new object[] { 0, null }, new object[] { (int)r["tradeflag"], (string)r["out_trade_no"] });
         }
 
-        // The wait dialog's cancel is enabled after 30 seconds; it closes the unpaid order on the server.
+        // The wait dialog's cancel is enabled after 30 seconds, with a warning; it closes the unpaid order on the server.
         [Fact]
         public void Type0Sale_WaitCancelClosesUnpaidOrder()
         {
             JObject r = Ali2("interface_type=0;sell_way=A;flow_no=" + Flow + "10;total_amount=2.00", p =>
             {
                 Till.Xdo("支付宝2.0 [", "28" + Flow + "100000000000", "Return");
-                Thread.Sleep(33000);
-                Till.Xdo("取消(&N)", null, "Return");
-                Thread.Sleep(6000);
+                Till.Xdo("请耐心等待勿取消", null); // shown as the cancel is enabled
+                Till.Gone(Till.Xdo("取消(&N)", null, "Return"));
                 Till.Xdo("支付宝2.0 [", null, "Escape");
             });
             Assert.Equal(0, (int)r["tradeflag"]);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -45,7 +44,7 @@ namespace QuariRel.Tests
         [Fact]
         public void EmptyCodeRefused_EscCancels()
         {
-            JObject r = Ali("InArgs=0;flow_no=" + Flow + "2;pay_amt=1.00", () => { Till.Xdo("Till", null, "Return"); Thread.Sleep(1000); Till.Xdo("Till", null, "Escape"); });
+            JObject r = Ali("InArgs=0;flow_no=" + Flow + "2;pay_amt=1.00", () => { Till.Xdo("Till", null, "Return"); Till.Xdo("Till", null, "Escape"); });
             Assert.Equal(new object[] { true, 0m }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"] });
         }
     }
