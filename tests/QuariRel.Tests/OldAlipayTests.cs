@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -37,10 +36,7 @@ namespace QuariRel.Tests
             {
                 Till.Xdo("Till", "28" + Flow.Substring(1) + "33333333333", "Return");
                 foreach (string[] answer in new[] { new[] { "OK", "Return" }, new[] { "Cancel", "Return" }, new[] { "Cancel", "Escape" } })
-                {
-                    Thread.Sleep(12000);
-                    Till.Xdo(answer[0], null, answer[1]);
-                }
+                    Till.Gone(Till.Xdo(answer[0], null, answer[1]));
             });
             Assert.Equal(new object[] { true, 0m }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"] });
         }
@@ -48,7 +44,7 @@ namespace QuariRel.Tests
         [Fact]
         public void EmptyCodeRefused_EscCancels()
         {
-            JObject r = Ali("InArgs=0;flow_no=" + Flow + "2;pay_amt=1.00", () => { Till.Xdo("Till", null, "Return"); Thread.Sleep(1000); Till.Xdo("Till", null, "Escape"); });
+            JObject r = Ali("InArgs=0;flow_no=" + Flow + "2;pay_amt=1.00", () => { Till.Xdo("Till", null, "Return"); Till.Xdo("Till", null, "Escape"); });
             Assert.Equal(new object[] { true, 0m }, new object[] { (bool)r["IsCancel"], (decimal)r["_returnMoney"] });
         }
     }
