@@ -60,9 +60,9 @@ namespace DRAVAREX.Tests
         }
 
         /// <summary>Settings saved, the window opened.</summary>
-        static MainForm Open()
+        static MainForm Open(string serverName = "Demo食通天")
         {
-            Settings.Instance.MainServerName = "Demo食通天";
+            Settings.Instance.MainServerName = serverName;
             Settings.Instance.ServerStat = false;
             Settings.Instance.SaveSettings();
             MainForm form = new MainForm();
@@ -78,6 +78,12 @@ namespace DRAVAREX.Tests
         {
             IntPtr handle = form.Handle;
             typeof(Form).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>A button's click as the mouse gives it (Mono's PerformClick skips a button that can't take focus).</summary>
+        static void Click(Button button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
         }
 
         /// <summary>Closes every message box and dialog but the main window while it runs.</summary>
@@ -163,8 +169,7 @@ namespace DRAVAREX.Tests
             using (MainForm form = Open())
             using (AnswerDialogs(open => { if (open.GetType().Name == "MessageBoxForm") shown.Add(Field<string>(open, "msgbox_text")); open.Close(); }))
             {
-                var button = (Button)Field<Panel>(form, "printerSee").Controls["btn1"];
-                typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+                Click((Button)Field<Panel>(form, "printerSee").Controls["btn1"]);
             }
             // The feed itself is blank paper, which the stand-in printer does not write down; an
             // error would have been shown instead of the hint.
@@ -172,16 +177,65 @@ namespace DRAVAREX.Tests
         }
 
         [Fact]
-        public void Log_line_is_copied_and_the_window_hides_to_the_tray_and_shows_again()
+        public void Exit_is_refused_while_printing()
         {
+            var shown = new System.Collections.Generic.List<string>();
             using (MainForm form = Open())
-            using (AnswerDialogs(open => open.Close()))
+            using (AnswerDialogs(open => { if (open.GetType().Name == "MessageBoxForm") shown.Add(Field<string>(open, "msgbox_text")); open.Close(); }))
+            {
+                Field<ToolStripButton>(form, "开始NToolStripButton").PerformClick();
+                Field<ToolStripButton>(form, "粘贴PToolStripButton").PerformClick();
+                Assert.True(ClientConfig.Instance.IsCreateTaskWork);
+                Field<ToolStripButton>(form, "停止SToolStripButton").PerformClick();
+            }
+            Assert.Equal(new[] { "没有停止厨打，请先停止后，再退出!" }, shown);
+        }
+
+        [Fact]
+        public void Each_menu_and_toolbar_item_opens_its_screen()
+        {
+            // 快饮 shows the bill link menu too.
+            MainForm form = Open("Demo食通天快饮");
+            var opened = new System.Collections.Generic.List<string>();
+            using (form)
+            using (AnswerDialogs(open => { if (open.GetType().Name != "BalloonWindow") opened.Add(open.GetType().Name == "MessageBoxForm" ? Field<string>(open, "msgbox_text") : open.GetType().Name); open.Close(); }))
+            {
+                foreach (string item in new[] { "基本厨打方案ToolStripMenuItem1", "区域厨打方案ToolStripMenuItem1", "区域厨打方案ToolStripMenuItem",
+                    "toolStripMenuItem3", "格式ToolStripMenuItem", "格式ToolStripMenuItem5", "tsmBillConnet", "桌台帐单关联ToolStripMenuItem",
+                    "格式ToolStripMenuItem7", "格式ToolStripMenuItem11", "设置UToolStripButton", "检测OToolStripButton", "重打单CToolStripButton" })
+                {
+                    opened.Add("|");
+                    Field<ToolStripItem>(form, item).PerformClick();
+                }
+            }
+            Assert.Equal("|PrinterSetForm|PrinterAreaSet|PrinterDishForm|PrinterMaterialForm|PrinterPageSetEdit|PrinterPageSetEdit|FrmBillSetting" +
+                "|PrinterTableForm|PrinterPageSetEdit2|PrinterPageSetEdit2|PrintInitSet|TestPrinterForm|PrinterDataSetForm", string.Concat(opened));
+        }
+
+        [Fact]
+        public void Log_line_is_copied_and_saved_and_the_window_hides_to_the_tray_and_shows_again()
+        {
+            string saved = Path.Combine(Path.GetTempPath(), "dravarex-log-" + Guid.NewGuid().ToString("N") + ".txt");
+            using (MainForm form = Open())
+            using (AnswerDialogs(open =>
+            {
+                // Mono's save dialog: the file name typed into its box, then its Save handler.
+                if (open.GetType().Name == "DialogForm")
+                {
+                    object dialog = Field<object>(open, "owner");
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = saved;
+                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                }
+                else open.Close();
+            }))
             {
                 var log = Field<ListBox>(form, "lbView");
                 log.Items.Add("错误 line 7");
                 log.SelectedIndex = 0;
                 Field<ToolStripMenuItem>(form, "复制ToolStripMenuItem").PerformClick();
                 Assert.Equal("错误 line 7", Clipboard.GetText());
+                Field<ToolStripMenuItem>(form, "保存ToolStripMenuItem").PerformClick();
+                Assert.Contains("错误 line 7", File.ReadAllText(saved));
 
                 form.Close();
                 Assert.False(form.IsDisposed);

@@ -43,11 +43,11 @@ namespace DRAVAREX.Printer
 
         /// <summary>
         /// Prints what waits for every project. A project whose printer is already printing
-        /// looks for new files once more when it is done.
+        /// looks for new files once more when it is done. A stopped manager prints no more (each
+        /// start of printing makes a new one), so a pass that ends after the stop starts nothing.
         /// </summary>
         public void 定时打开打印机(string reason)
         {
-            stop = false;
             foreach (cybr_cp_project project in (PrinterSet ?? new List<cybr_cp_project>()).ToList())
             {
                 Start(project, () => PrintTasks(project));
@@ -70,10 +70,10 @@ namespace DRAVAREX.Printer
         /// <summary>Stops the running threads and waits for them.</summary>
         public void StopTest()
         {
-            stop = true;
             Worker[] running;
             lock (workers)
             {
+                stop = true;
                 running = workers.Values.ToArray();
             }
             foreach (Worker worker in running)
@@ -86,6 +86,7 @@ namespace DRAVAREX.Printer
         {
             lock (workers)
             {
+                if (stop) return;
                 Worker worker;
                 if (workers.TryGetValue(project.int_id, out worker) && worker.Thread.IsAlive)
                 {
