@@ -99,6 +99,12 @@ namespace DRAVAREX.Tests
             return timer;
         }
 
+        /// <summary>Closes every message box and dialog, the message boxes' texts kept in shown.</summary>
+        static System.Windows.Forms.Timer AnswerDialogs(System.Collections.Generic.List<string> shown)
+        {
+            return AnswerDialogs(open => { if (open.GetType().Name == "MessageBoxForm") shown.Add(Field<string>(open, "msgbox_text")); open.Close(); });
+        }
+
         [Fact]
         public void First_run_setup_is_saved_and_auto_start_begins_printing()
         {
@@ -167,7 +173,7 @@ namespace DRAVAREX.Tests
         {
             var shown = new System.Collections.Generic.List<string>();
             using (MainForm form = Open())
-            using (AnswerDialogs(open => { if (open.GetType().Name == "MessageBoxForm") shown.Add(Field<string>(open, "msgbox_text")); open.Close(); }))
+            using (AnswerDialogs(shown))
             {
                 Click((Button)Field<Panel>(form, "printerSee").Controls["btn1"]);
             }
@@ -181,7 +187,7 @@ namespace DRAVAREX.Tests
         {
             var shown = new System.Collections.Generic.List<string>();
             using (MainForm form = Open())
-            using (AnswerDialogs(open => { if (open.GetType().Name == "MessageBoxForm") shown.Add(Field<string>(open, "msgbox_text")); open.Close(); }))
+            using (AnswerDialogs(shown))
             {
                 Field<ToolStripButton>(form, "开始NToolStripButton").PerformClick();
                 Field<ToolStripButton>(form, "粘贴PToolStripButton").PerformClick();
