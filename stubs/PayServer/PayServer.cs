@@ -6,14 +6,12 @@
 // It is a billing service: an order stays unpaid and a voucher unknown unless a test's own call to
 // /control/paid or /control/voucher says otherwise.
 //
-// Start: mono PayServer.exe [--userpaying-polls N]   (N: WeChat queries answering USERPAYING before NOTPAY, default 3)
+// Start: mono PayServer.exe
 // Control, on any of the three ports (query string or form fields):
 //   POST /control/paid?out_trade_no=K[&amount=A]  order number K (WeChat/Alipay out_trade_no, old Alipay flow_no,
 //                                                 Dianping vendorOrderId) is paid, now or when it is made
 //   POST /control/paid?auth_code=C                every order paid with customer code C is paid
 //   POST /control/voucher?serial=S[&price=P&marketPrice=M]  Dianping voucher S is issued and unused
-//   GET  /control/orders                          the orders kept, as JSON
-//   POST /control/reset                           forget everything
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -69,11 +67,10 @@ namespace PayServer
         static readonly Dictionary<string, Voucher> Vouchers = new Dictionary<string, Voucher>();
         static int Seq;
         /// <summary>How many WeChat order queries answer USERPAYING before an unpaid micropay order reads NOTPAY.</summary>
-        static int UserPayingPolls = 3;
+        const int UserPayingPolls = 3;
 
         static void Main(string[] args)
         {
-            if (args.Length == 2 && args[0] == "--userpaying-polls") UserPayingPolls = int.Parse(args[1]);
             HttpListener listener = new HttpListener();
             foreach (int port in new[] { 18711, 18911, 18916 }) listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
@@ -147,8 +144,6 @@ namespace PayServer
                 case "billdownload":
                     bytes = Bill(S(j, "bill_date"), First(S(j, "bill_type"), "trade"));
                     return null;
-                case "qr":
-                    return seg.Length == 3 ? Ali("AlipayV2query", O("trade_no", seg[2]), host) : null;
                 default:
                     return Ali(seg[1], j, host);
             }
@@ -551,11 +546,6 @@ namespace PayServer
                     if (serial == "") throw new BadRequest("give serial");
                     Vouchers[serial] = new Voucher { Serial = serial, Price = Dec(S(j, "price")), MarketPrice = Dec(S(j, "marketPrice")) };
                     return Json(O("ok", true, "serial", serial));
-                case "orders":
-                    return JsonConvert.SerializeObject(Orders, Formatting.Indented);
-                case "reset":
-                    Orders.Clear(); PaidKeys.Clear(); PaidCodes.Clear(); PaidAmounts.Clear(); Shops.Clear(); Vouchers.Clear();
-                    return Json(O("ok", true));
             }
             return null;
         }

@@ -1,8 +1,9 @@
 // Stands in for SQL Server: listens for TDS on 127.0.0.1 and hands every batch and RPC on to
 // MariaDB. With --load it is instead a client that runs a T-SQL script (batches split at GO)
 // through a listener already started.
-//   SqlServer.exe [--port 1433] [--mariadb "Server=127.0.0.1;Port=3307;Database=issrestv6;User ID=tills;Password=tills"] [--trace]
-//   SqlServer.exe --load issrestv6.sql [--port 1433] [--database issrestv6]
+// The login's user and password are MariaDB's.
+//   SqlServer.exe [--port 1433] [--mariadb "Server=127.0.0.1;Port=3307;Database=issrestv6"]
+//   SqlServer.exe --load issrestv6.sql [--port 1433]
 using System;
 using System.Data.SqlClient;
 using System.IO;
@@ -18,9 +19,8 @@ namespace SqlServerStandIn
         static int Main(string[] args)
         {
             int port = 1433;
-            string mariaDb = "Server=127.0.0.1;Port=3307;Database=issrestv6;User ID=tills;Password=tills";
-            string load = null, database = "issrestv6";
-            bool trace = false;
+            string mariaDb = "Server=127.0.0.1;Port=3307;Database=issrestv6";
+            string load = null;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -28,11 +28,9 @@ namespace SqlServerStandIn
                     case "--port": port = int.Parse(args[++i]); break;
                     case "--mariadb": mariaDb = args[++i]; break;
                     case "--load": load = args[++i]; break;
-                    case "--database": database = args[++i]; break;
-                    case "--trace": trace = true; break;
                 }
             }
-            if (load != null) return Load(load, port, database);
+            if (load != null) return Load(load, port);
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -41,14 +39,15 @@ namespace SqlServerStandIn
             {
                 TcpClient client = listener.AcceptTcpClient();
                 client.NoDelay = true;
-                Session session = new Session(client, mariaDb, trace);
+                Session session = new Session(client, mariaDb);
                 new Thread(session.Run) { IsBackground = true }.Start();
             }
         }
 
-        static int Load(string path, int port, string database)
+        static int Load(string path, int port)
         {
-            string cs = "Data Source=127.0.0.1," + port + ";Initial Catalog=" + database + ";User ID=sa;Password=standin;Pooling=false";
+            // The login that DRAVAREX's connection strings name, which start.sh creates.
+            string cs = "Data Source=127.0.0.1," + port + ";Initial Catalog=issrestv6;User ID=sa;Password=sa;Pooling=false";
             string[] batches = Regex.Split(File.ReadAllText(path), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
             for (int attempt = 0; ; attempt++)
             {

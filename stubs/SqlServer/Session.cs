@@ -18,16 +18,14 @@ namespace SqlServerStandIn
         readonly TcpClient client;
         readonly TdsChannel channel;
         readonly string mariaDb;
-        readonly bool trace;
         MySqlConnection db;
         MySqlTransaction tx;
         long txId;
 
-        public Session(TcpClient client, string mariaDb, bool trace)
+        public Session(TcpClient client, string mariaDb)
         {
             this.client = client;
             this.mariaDb = mariaDb;
-            this.trace = trace;
             channel = new TdsChannel(client.GetStream());
         }
 
@@ -101,6 +99,9 @@ namespace SqlServerStandIn
             string database = Field(msg, 68);
             MySqlConnectionStringBuilder cs = new MySqlConnectionStringBuilder(mariaDb);
             if (database.Length > 0) cs.Database = database;
+            // The login's user and password go on to MariaDB, which checks them.
+            cs.UserID = Field(msg, 40);
+            cs.Password = Password(msg);
             cs.AllowUserVariables = true;
             cs.GuidFormat = MySqlGuidFormat.None;
             cs.ConvertZeroDateTime = true;
@@ -110,6 +111,12 @@ namespace SqlServerStandIn
                 db.Open();
                 Exec("SET SESSION sql_mode = 'MSSQL,PAD_CHAR_TO_FULL_LENGTH,NO_BACKSLASH_ESCAPES,STRICT_TRANS_TABLES'");
                 Catalog.Ensure(db, cs.Database, CatalogReady);
+            }
+            catch (MySqlException ex) when (ex.ErrorCode == MySqlErrorCode.AccessDenied)
+            {
+                w.Error(18456, "Login failed for user '" + cs.UserID + "'.", 14);
+                w.Done(0xFD, TdsWriter.DoneError, 0, 0);
+                return false;
             }
             catch (Exception ex)
             {
@@ -129,6 +136,19 @@ namespace SqlServerStandIn
             w.EnvChange(4, channel.PacketSize.ToString(), "4096");
             w.Done(0xFD, 0, 0, 0);
             return true;
+        }
+
+        /// <summary>LOGIN7's password: each byte's XOR with 0xA5 undone, then its two halves swapped back.</summary>
+        static string Password(byte[] msg)
+        {
+            int offset = BitConverter.ToUInt16(msg, 44), length = BitConverter.ToUInt16(msg, 46);
+            byte[] b = new byte[length * 2];
+            for (int i = 0; i < b.Length; i++)
+            {
+                int x = msg[offset + i] ^ 0xA5;
+                b[i] = (byte)((x << 4 | x >> 4) & 0xFF);
+            }
+            return Encoding.Unicode.GetString(b);
         }
 
         static string Field(byte[] msg, int at)
@@ -235,7 +255,6 @@ namespace SqlServerStandIn
 
         bool RunText(string sql, Dictionary<string, object> ps, TdsWriter w, int doneToken)
         {
-            if (trace) Console.WriteLine("<< " + sql.Replace("\r\n", "\n"));
             List<Stmt> stmts;
             try { stmts = TSql.Parse(TSql.Tokenize(sql)); }
             catch (Exception ex) { w.Error(102, "Incorrect syntax: " + ex.Message); return false; }
@@ -322,7 +341,6 @@ namespace SqlServerStandIn
 
         bool Query(string sql, Dictionary<string, object> ps, TdsWriter w, int doneToken, int cmdCode)
         {
-            if (trace) Console.WriteLine(">> " + sql);
             try
             {
                 using (MySqlCommand cmd = Command(sql, ps))
@@ -355,7 +373,6 @@ namespace SqlServerStandIn
             }
             catch (MySqlException ex)
             {
-                if (trace) Console.WriteLine("!! " + ex.Message);
                 Error(w, ex);
                 return false;
             }

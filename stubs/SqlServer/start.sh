@@ -28,14 +28,15 @@ done
 mariadb --no-defaults -S "$STATE/mariadb.sock" -uroot <<SQL
 DROP DATABASE IF EXISTS $DB;
 CREATE DATABASE $DB CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
-CREATE USER IF NOT EXISTS 'tills'@'127.0.0.1' IDENTIFIED BY 'tills';
-GRANT PROCESS ON *.* TO 'tills'@'127.0.0.1';
-GRANT ALL PRIVILEGES ON $DB.* TO 'tills'@'127.0.0.1';
+-- The login that the connection strings of DRAVAREX's app.config name.
+CREATE USER IF NOT EXISTS 'sa'@'127.0.0.1' IDENTIFIED BY 'sa';
+GRANT PROCESS ON *.* TO 'sa'@'127.0.0.1';
+GRANT ALL PRIVILEGES ON $DB.* TO 'sa'@'127.0.0.1';
 SQL
 
 EXE="$HERE/bin/Debug/net48/SqlServer.exe"
 [ -f "$EXE" ] || dotnet build "$HERE/SqlServer.csproj" -v q -nologo >/dev/null
-CS="Server=127.0.0.1;Port=$MYPORT;Database=$DB;User ID=tills;Password=tills"
+CS="Server=127.0.0.1;Port=$MYPORT;Database=$DB"
 mono "$EXE" --port "$PORT" --mariadb "$CS" >"$STATE/sqlserver.log" 2>&1 &
 echo $! >"$STATE/sqlserver.pid"
 mono "$EXE" --load "$ROOT/001_DRAVAREX/sql/issrestv6.sql" --port "$PORT"

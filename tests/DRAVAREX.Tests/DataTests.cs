@@ -161,5 +161,14 @@ namespace DRAVAREX.Tests
             // A mistake in the SQL comes back as an error, not as a hang.
             Assert.Throws<SqlException>(() => db.ExecuteQueryAsDataTable("select no_such_column from cybr_sys_parameter", CommandType.Text));
         }
+
+        [Fact]
+        public void Setup_connection_test_refuses_a_wrong_password()
+        {
+            SqlConnectionStringBuilder config = new SqlConnectionStringBuilder(ClientConfig.Instance.ConnectStr);
+            Assert.True(Gfunc.TestConnect(config.DataSource, config.InitialCatalog, config.UserID, config.Password));
+            SqlException refused = Assert.Throws<SqlException>(() => Gfunc.TestConnect(config.DataSource, config.InitialCatalog, config.UserID, config.Password + "x"));
+            Assert.Equal(18456, refused.Number);
+        }
     }
 }

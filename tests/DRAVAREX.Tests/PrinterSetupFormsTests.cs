@@ -131,6 +131,30 @@ namespace DRAVAREX.Tests
         }
 
         [Fact]
+        public void Area_scheme_saved_then_deleted_in_one_dialog_stays_deleted()
+        {
+            // A scheme already stored: with the new one alone in the list, its reload hid the fault.
+            new ProjectAreaSet().InsertOrUpdate(new cybr_cp_area { int_areaid = 1201, vch_name = "地下" });
+            using (PrinterAreaSet form = new PrinterAreaSet())
+            {
+                form.Show();
+                Click(form, "btnNew");
+                F<DataGridView>(form, "dataGridView1").EditingControl.Text = "三楼";
+                Click(form, "btnSave");
+                Assert.Single(new ProjectAreaSet().All(), a => a.vch_name == "三楼");
+                // The confirmation is answered Yes as it opens.
+                using (Timer yes = new Timer() { Interval = 200 })
+                {
+                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(open => open.Modal).ToList().ForEach(open => open.DialogResult = DialogResult.Yes);
+                    yes.Start();
+                    Click(form, "btnDel");
+                }
+            }
+            Assert.DoesNotContain(new ProjectAreaSet().All(), a => a.vch_name == "三楼");
+            new ProjectAreaSet().Delete(a => a.int_areaid == 1201);
+        }
+
+        [Fact]
         public void Table_printers_are_set_for_one_table_then_for_an_area()
         {
             Project(971, "收银");

@@ -258,7 +258,7 @@ namespace QuariRel
                 if (q.tmsOrderDTO.status == huiStatus.已关闭 || q.tmsOrderDTO.status == huiStatus.已退款)
                 {
                     _trade_status = q.tmsOrderDTO.status == huiStatus.已关闭 ? wxpay_trade_state.CLOSED : wxpay_trade_state.REFUND;
-                    LabelReturnMsg = "交易已" + q.tmsOrderDTO.status + "，支付失败！";
+                    LabelReturnMsg = "交易" + q.tmsOrderDTO.status + "，支付失败！";
                     Close();
                     return;
                 }

@@ -110,6 +110,8 @@ namespace DRAVAREX.PrinterSet
                 context.cybr_cp_area_detail.InsertAllOnSubmit(details);
                 context.SubmitChanges();
             }
+            // A saved new row is no longer pending, so a later delete removes it from the store.
+            currentBindData.EndNew(point);
         }
         /// <summary>
         /// 依据行号删除数据
