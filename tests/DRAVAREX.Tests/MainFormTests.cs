@@ -219,7 +219,7 @@ namespace DRAVAREX.Tests
         }
 
         [Fact]
-        public void Log_line_is_copied_and_saved_and_the_window_hides_to_the_tray_and_shows_again()
+        public void Log_line_is_copied_and_saved()
         {
             string saved = Path.Combine(Path.GetTempPath(), "dravarex-log-" + Guid.NewGuid().ToString("N") + ".txt");
             using (MainForm form = Open())
@@ -243,12 +243,35 @@ namespace DRAVAREX.Tests
                 Field<ToolStripMenuItem>(form, "保存ToolStripMenuItem").PerformClick();
                 Assert.Contains("错误 line 7", File.ReadAllText(saved));
 
-                form.Close();
-                Assert.False(form.IsDisposed);
-                Assert.True(Field<NotifyIcon>(form, "notifyIcon1").Visible);
-                Field<ToolStripMenuItem>(form, "toolStripMenuItem1").PerformClick();
-                Assert.True(form.ShowInTaskbar && !Field<NotifyIcon>(form, "notifyIcon1").Visible);
             }
+        }
+
+        [Fact]
+        public void Window_hidden_to_the_tray_shows_again_with_usable_printer_buttons()
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            Settings.Instance.MainServerName = "Demo食通天";
+            Settings.Instance.ServerStat = false;
+            Settings.Instance.SaveSettings();
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.Close();
+                Assert.False(form.IsDisposed || form.Visible);
+                Assert.True(Field<NotifyIcon>(form, "notifyIcon1").Visible);
+                // 显示窗口 of the tray icon's menu.
+                Field<ToolStripMenuItem>(form, "toolStripMenuItem1").PerformClick();
+                Assert.True(form.Visible);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+
+                Field<ToolStripButton>(form, "开始NToolStripButton").PerformClick();
+                Field<ToolStripButton>(form, "停止SToolStripButton").PerformClick();
+                Button button = (Button)Field<Panel>(form, "printerSee").Controls["btn1"];
+                Assert.True(button.IsHandleCreated && button.Visible);
+                using (AnswerDialogs(shown))
+                    button.PerformClick();
+            }
+            Assert.Equal(new[] { "打印机走纸后，请重启打印机!" }, shown);
         }
     }
 }

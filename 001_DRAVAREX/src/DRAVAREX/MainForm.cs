@@ -444,10 +444,14 @@ namespace DRAVAREX
 
         private void showforms()
         {
+            // SizeChanged stays unhandled while the window comes back: under Mono it still reads
+            // the minimized state then and would hide the window again.
+            this.SizeChanged -= this.MainForm_SizeChanged;
             this.Visible = true;
             this.WindowState = FormWindowState.Normal;
-            this.notifyIcon1.Visible = false;
-            this.ShowInTaskbar = true;
+            this.SizeChanged += this.MainForm_SizeChanged;
+            // Under Mono a tray icon hidden while docked is not docked again, so there it stays.
+            if (Type.GetType("Mono.Runtime") == null) this.notifyIcon1.Visible = false;
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -459,8 +463,10 @@ namespace DRAVAREX
                 e.Cancel = true;
 
                 this.notifyIcon1.Visible = true;
-                this.WindowState = FormWindowState.Minimized;
+                // Hidden before it is minimized: under Mono a window minimized first stays in the
+                // taskbar while hidden.
                 this.Visible = false;
+                this.WindowState = FormWindowState.Minimized;
                 this.notifyIcon1.ShowBalloonTip(5, "提示", "厨打通运行中.....", ToolTipIcon.Info);
             }
         }
@@ -713,11 +719,6 @@ namespace DRAVAREX
             if (!dbtest.IsConnectect()) return;
             timer1.Stop();
             btnStat_Click(null, null);
-            
-            // Hides and re-shows the tray icon after the automatic start.
-            notifyIcon1.Visible = false;
-            notifyIcon1.Visible = true;
-            
         }
 
 
@@ -758,11 +759,10 @@ namespace DRAVAREX
             }
             this.Text = "厨打通监控---" + Settings.Instance.MainServerName;
             this.notifyIcon1.Visible = true;
-            // The form starts hidden in the tray and out of the taskbar. showforms reverses each
-            // of these settings.
+            // The form starts hidden in the tray (a hidden window is out of the taskbar).
+            // showforms reverses each of these settings.
             this.WindowState = FormWindowState.Minimized;
             this.Visible = false;
-            this.ShowInTaskbar = false;
             this.notifyIcon1.ShowBalloonTip(10, "提示", "厨打通运行中.....", ToolTipIcon.Info);
         }
 
