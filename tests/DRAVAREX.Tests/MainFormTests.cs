@@ -66,18 +66,8 @@ namespace DRAVAREX.Tests
             Settings.Instance.ServerStat = false;
             Settings.Instance.SaveSettings();
             MainForm form = new MainForm();
-            Load(form);
+            form.Show();
             return form;
-        }
-
-        /// <summary>
-        /// Raises Load as Show does: under Mono without a window manager Show itself waits forever
-        /// for the window that Load hides to the tray.
-        /// </summary>
-        static void Load(MainForm form)
-        {
-            IntPtr handle = form.Handle;
-            typeof(Form).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
         }
 
         /// <summary>A button's click as the mouse gives it (Mono's PerformClick skips a button that can't take focus).</summary>
@@ -130,7 +120,7 @@ namespace DRAVAREX.Tests
                 Assert.Equal("Demo食通天", Settings.Instance.MainServerName);
                 Assert.Contains("Data Source=127.0.0.1", File.ReadAllText(typeof(MainForm).Assembly.Location + ".config"));
 
-                Load(form);
+                form.Show();
                 var start = Field<ToolStripButton>(form, "开始NToolStripButton");
                 WaitFor(() => !start.Enabled, 30);
                 Assert.False(start.Enabled);
@@ -250,12 +240,8 @@ namespace DRAVAREX.Tests
         public void Window_hidden_to_the_tray_shows_again_with_usable_printer_buttons()
         {
             var shown = new System.Collections.Generic.List<string>();
-            Settings.Instance.MainServerName = "Demo食通天";
-            Settings.Instance.ServerStat = false;
-            Settings.Instance.SaveSettings();
-            using (MainForm form = new MainForm())
+            using (MainForm form = Open())
             {
-                form.Show();
                 form.Close();
                 Assert.False(form.IsDisposed || form.Visible);
                 Assert.True(Field<NotifyIcon>(form, "notifyIcon1").Visible);
