@@ -35,7 +35,7 @@ namespace DRAVAREX.Tests
         }
 
         /// <summary>Clicks a button and answers the message box it opens, as a user would.</summary>
-        static void ClickAndAnswer(Button button, DialogResult answer)
+        internal static void ClickAndAnswer(Button button, DialogResult answer)
         {
             using (Timer timer = new Timer() { Interval = 200 })
             {

@@ -232,7 +232,6 @@ namespace DRAVAREX.Tests
                 Assert.Equal("错误 line 7", Clipboard.GetText());
                 Field<ToolStripMenuItem>(form, "保存ToolStripMenuItem").PerformClick();
                 Assert.Contains("错误 line 7", File.ReadAllText(saved));
-
             }
         }
 

@@ -143,12 +143,7 @@ namespace DRAVAREX.Tests
                 Click(form, "btnSave");
                 Assert.Single(new ProjectAreaSet().All(), a => a.vch_name == "三楼");
                 // The confirmation is answered Yes as it opens.
-                using (Timer yes = new Timer() { Interval = 200 })
-                {
-                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(open => open.Modal).ToList().ForEach(open => open.DialogResult = DialogResult.Yes);
-                    yes.Start();
-                    Click(form, "btnDel");
-                }
+                FormatEditorTests.ClickAndAnswer(F<Button>(form, "btnDel"), DialogResult.Yes);
             }
             Assert.DoesNotContain(new ProjectAreaSet().All(), a => a.vch_name == "三楼");
             new ProjectAreaSet().Delete(a => a.int_areaid == 1201);
