@@ -1,9 +1,12 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DRAVAREX.BLL;
@@ -59,15 +62,32 @@ namespace DRAVAREX.Tests
                 Application.DoEvents();
         }
 
-        /// <summary>Settings saved, the window opened.</summary>
-        static MainForm Open(string serverName = "Demo食通天")
+        /// <summary>Settings saved, the window made and, unless show is false, shown.</summary>
+        static MainForm Open(string serverName = "Demo食通天", bool show = true)
         {
             Settings.Instance.MainServerName = serverName;
             Settings.Instance.ServerStat = false;
             Settings.Instance.SaveSettings();
             MainForm form = new MainForm();
-            form.Show();
+            if (show)
+                form.Show();
             return form;
+        }
+
+        /// <summary>Runs xdotool; its output.</summary>
+        static string Xdotool(string args)
+        {
+            Process x = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 });
+            string output = x.StandardOutput.ReadToEnd();
+            x.WaitForExit(20000);
+            return output;
+        }
+
+        /// <summary>Whether the X display shows a window with the form's title once the form has taken its messages.</summary>
+        static bool Viewable(Form form)
+        {
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(50); }
+            return Xdotool("search --onlyvisible --name . getwindowname %@").Contains(form.Text);
         }
 
         /// <summary>A button's click as the mouse gives it (Mono's PerformClick skips a button that can't take focus).</summary>
@@ -239,23 +259,60 @@ namespace DRAVAREX.Tests
         public void Window_hidden_to_the_tray_shows_again_with_usable_printer_buttons()
         {
             var shown = new System.Collections.Generic.List<string>();
-            using (MainForm form = Open())
+            // Under a window manager, as on a desktop, and started through Application.Run, as the
+            // program starts it: only then does the show after Load leave the window on screen.
+            Process manager = Process.Start(new ProcessStartInfo("icewm") { UseShellExecute = false, RedirectStandardError = true });
+            MainForm form = null;
+            Exception failure = null;
+            try
             {
-                form.Close();
-                Assert.False(form.IsDisposed || form.Visible);
-                Assert.True(Field<NotifyIcon>(form, "notifyIcon1").Visible);
-                // 显示窗口 of the tray icon's menu.
-                Field<ToolStripMenuItem>(form, "toolStripMenuItem1").PerformClick();
-                Assert.True(form.Visible);
-                Assert.Equal(FormWindowState.Normal, form.WindowState);
+                WaitFor(() => Xdotool("search --onlyvisible --name TaskBar") != "", 30);
+                form = Open(show: false);
+                var started = new System.Windows.Forms.Timer() { Interval = 1000 };
+                started.Tick += delegate
+                {
+                    started.Stop();
+                    try
+                    {
+                        Assert.False(Viewable(form));
+                        form.Close();
+                        Assert.False(form.IsDisposed || form.Visible);
+                        Assert.True(Field<NotifyIcon>(form, "notifyIcon1").Visible);
+                        // 显示窗口 of the tray icon's menu.
+                        Field<ToolStripMenuItem>(form, "toolStripMenuItem1").PerformClick();
+                        Assert.True(form.Visible && Viewable(form));
+                        Assert.Equal(FormWindowState.Normal, form.WindowState);
 
-                Field<ToolStripButton>(form, "开始NToolStripButton").PerformClick();
-                Field<ToolStripButton>(form, "停止SToolStripButton").PerformClick();
-                Button button = (Button)Field<Panel>(form, "printerSee").Controls["btn1"];
-                Assert.True(button.IsHandleCreated && button.Visible);
-                using (AnswerDialogs(shown))
-                    button.PerformClick();
+                        Field<ToolStripButton>(form, "开始NToolStripButton").PerformClick();
+                        Field<ToolStripButton>(form, "停止SToolStripButton").PerformClick();
+                        Button button = (Button)Field<Panel>(form, "printerSee").Controls["btn1"];
+                        Assert.True(button.IsHandleCreated && button.Visible);
+                        using (AnswerDialogs(shown))
+                            button.PerformClick();
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    Application.ExitThread();
+                };
+                started.Start();
+                Application.Run(form);
             }
+            finally
+            {
+                // Mono's NotifyIcon leaves itself out of the form's components (and the form's
+                // SizeChanged docks it again as the form goes); left docked, its finalizer waits on
+                // the tray while the test domain unloads.
+                if (form != null)
+                {
+                    form.Dispose();
+                    Field<NotifyIcon>(form, "notifyIcon1").Dispose();
+                }
+                manager.Kill();
+            }
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
             Assert.Equal(new[] { "打印机走纸后，请重启打印机!" }, shown);
         }
     }

@@ -763,6 +763,11 @@ namespace DRAVAREX
             // showforms reverses each of these settings.
             this.WindowState = FormWindowState.Minimized;
             this.Visible = false;
+            // Under Mono the show that follows Load still maps the window (Visible already reads false,
+            // so SizeChanged's Hide does nothing). Once the window manager has mapped and activated it,
+            // it is shown and hidden again, which withdraws it.
+            if (Type.GetType("Mono.Runtime") != null)
+                this.Activated += delegate { if (!this.Visible) { this.Visible = true; this.Visible = false; } };
             this.notifyIcon1.ShowBalloonTip(10, "提示", "厨打通运行中.....", ToolTipIcon.Info);
         }
 
