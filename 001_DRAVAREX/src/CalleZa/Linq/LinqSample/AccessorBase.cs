@@ -160,7 +160,7 @@ namespace CalleZa.Linq.LinqSample
         }
         public void UpdateWithNoCheck(TEntity changedEntity)
         {
-            Update(changedEntity, false);
+            Update(changedEntity, true);
         }
 
         public void Update(TEntity changedEntity, TEntity originalEntity)
