@@ -79,7 +79,7 @@ namespace DRAVAREX.BLL
           }
           // The pattern may appear anywhere in the bare file name, and the first hit in GetFiles
           // order is used. A customer file is always tried before any default file.
-          var customEntity = files.FirstOrDefault(query => query.Substring(query.LastIndexOf('\\')+1).IndexOf("customer" + sheetType.ToString() + "_" + PageId.ToString())>=0);
+          var customEntity = files.FirstOrDefault(query => query.Substring(query.LastIndexOf('\\')+1).IndexOf("customer" + sheetType.ToString() + "_" + PageId.ToString() + "_")>=0);
           if ((customEntity ?? "").Trim().Length > 0)
           {
               string tmp = customEntity.Substring(customEntity.LastIndexOf('\\')+1);
@@ -91,7 +91,7 @@ namespace DRAVAREX.BLL
               FontWidth = int.Parse(tmp2.Split('.')[0]);
               return DRAVAREX.Printer.EvmetorFileAccess.GetSheetStyleFile(customEntity);
           }
-          var defaultEntity = files.FirstOrDefault(query => query.Substring(query.LastIndexOf('\\') + 1).IndexOf("default" + sheetType.ToString() + "_" + PageId.ToString()) >= 0);
+          var defaultEntity = files.FirstOrDefault(query => query.Substring(query.LastIndexOf('\\') + 1).IndexOf("default" + sheetType.ToString() + "_" + PageId.ToString() + "_") >= 0);
           if ((defaultEntity ?? "").Trim().Length > 0)
           {
               string tmp = defaultEntity.Substring(defaultEntity.LastIndexOf('\\') + 1);
