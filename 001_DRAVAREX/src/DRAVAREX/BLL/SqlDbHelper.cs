@@ -60,6 +60,7 @@ namespace DRAVAREX.BLL
             // parameterless overload, this one never opens the connection.
             if (conn != null)
             {
+                if (conn.State != ConnectionState.Closed) { conn.Close(); }
                 conn.ConnectionString = _connStr;
             }
             else
@@ -737,9 +738,9 @@ namespace DRAVAREX.BLL
                 list[i].Value = parameters[i];
             }
             cmd = GetCommand(ProcName, CommandType.StoredProcedure, list.ToArray());
-            // ExecuteScalar returns null when there is no row, so the procedure must return at
-            // least one row for ToString to succeed.
-            return cmd.ExecuteScalar().ToString();
+            // ExecuteScalar returns null when there is no row, which is returned as an empty
+            // string.
+            return Convert.ToString(cmd.ExecuteScalar());
         }
 
         /// <summary>
@@ -750,10 +751,7 @@ namespace DRAVAREX.BLL
         public SqlDataReader GetSqlDataReader(string sqlStr)
         {
             CheckArgs(sqlStr);
-            if (cmd == null)
-            {
-                GetCommand(sqlStr);
-            }
+            GetCommand(sqlStr);
             // A connection can have only one open reader at a time, so the previous reader is
             // disposed before a new one is opened. The caller owns the returned reader and must
             // close it.
@@ -963,13 +961,14 @@ namespace DRAVAREX.BLL
                 }
                 else
                 {
-                    // A batch is added only when a GO line is reached, so text after the last GO
-                    // line is not run. A file with no GO at all yields an empty list, and
-                    // ExecuteSqls throws ArgumentOutOfRangeException for it.
+                    // A batch is added when a GO line is reached; text after the last GO line is
+                    // added once the file has been read. A file with no statements yields an
+                    // empty list, and ExecuteSqls throws ArgumentOutOfRangeException for it.
                     CMDS.Add(Txt); Txt = String.Empty;
                 }
 
             }
+            if (Txt != String.Empty) { CMDS.Add(Txt); }
             SR.Close();
             return ExecuteSqls(CMDS);
         }
