@@ -175,7 +175,8 @@ namespace DRAVAREX
         }
 
         /// <summary>
-        /// Kills the session in the first returned row, and rows are not filtered by table name.
+        /// Kills the session in the first returned row that locks cybr_u_cp, cybr_u_cp_detail,
+        /// cybr_net_u_master or cybr_net_u_orderdish.
         /// Always returns true, also when the kill fails, because errors are only logged. Reading
         /// the view needs VIEW SERVER STATE, and KILL needs ALTER ANY CONNECTION.
         /// </summary>
@@ -194,7 +195,13 @@ namespace DRAVAREX
 
                     // spid is converted to int before formatting, so only digits go into the KILL
                     // statement.
-                    var spid = Convert.ToInt32(dt.Rows[0][0]);
+                    var lockRow = dt.Rows.OfType<DataRow>().FirstOrDefault(x =>
+                    {
+                        var n = x["tableName"].ToString();
+                        return n == "cybr_u_cp" || n == "cybr_u_cp_detail" || n == "cybr_net_u_master" || n == "cybr_net_u_orderdish";
+                    });
+                    if (lockRow == null) return true;
+                    var spid = Convert.ToInt32(lockRow["spid"]);
 
                     string sqlkill = string.Format(@"declare @spid  int 
                                 Set @spid  = {0} --锁表进程
