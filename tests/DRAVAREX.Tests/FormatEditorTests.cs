@@ -125,6 +125,22 @@ namespace DRAVAREX.Tests
         }
 
         [Fact]
+        public void Kitchen_ticket_keeps_the_dish_quantity_when_its_addons_come_before_it_in_the_line()
+        {
+            List<cybr_pr_format_detail> formats = new[] { "vch_dishname", "做法", "num_num", "vch_unit" }.Select((item, i) =>
+                new cybr_pr_format_detail() { Ft_no = "1" + i, Ft_de = "1", Ft_area = '2', Ft_row_spacing = 10, Ft_item = item, Ft_num = i == 0 ? 20 : 6, Ft_font_type = 9 }).ToList();
+            List<cybr_u_cp_detail> dishes = new List<cybr_u_cp_detail>() { new cybr_u_cp_detail() { int_id = 1, vch_dishname = "宫保鸡丁", num_num = 3, vch_unit = "份", num_price = 28 } };
+            List<cybr_cp_orderdish_memo> addons = new List<cybr_cp_orderdish_memo>() { new cybr_cp_orderdish_memo() { int_id = 1, ch_type = '2', vch_print_memo = "加蛋", num_num = 1, vch_unitname = "个", num_price_add = 2 } };
+            List<DRAVAREX.Printer.Printer.PirntCommands> commands = new List<DRAVAREX.Printer.Printer.PirntCommands>();
+
+            DrawFontSheet.CreateSheet(formats, new cybr_u_cp() { vch_type = "1", ch_billno = "K002", dt_operdate = DateTime.Now }, dishes, commands, 32, 'N', 'N', false, "2", Color.Black, 0, "", "", "", addons);
+
+            string printed = string.Join("\n", commands.Where(query => query.IsContent).Select(query => query.Command));
+            Assert.Contains("加蛋", printed);
+            Assert.Contains("份", printed);
+        }
+
+        [Fact]
         public void Preview_draws_the_ticket()
         {
             int width;

@@ -605,7 +605,10 @@ namespace DRAVAREX.PrintSheetCreate
                                             , oneitem.Ft_num.HasValue ? oneitem.Ft_num.Value : FontNum, (oneitem.Ft_alignment ?? "") == "右对齐");
                     }
                 }
-                DrawString(PrintInfos ?? "", g, FontNum, currentFont, redBrush, 字体(head), ref currentRectangle);
+                if ((PrintInfos ?? "").Length > 0)
+                {
+                    DrawString(PrintInfos ?? "", g, FontNum, currentFont, redBrush, 字体(head), ref currentRectangle);
+                }
                 PrintInfos = "";
             }
             if (打印条码)
@@ -1537,7 +1540,7 @@ namespace DRAVAREX.PrintSheetCreate
                             {
                                 fontsize = 字体(temp打印指令, fontsize, 81);
                                 typewith = TextHelper.Text_Length((detail ?? "")) * 2;
-                                getcontext(temp打印指令, setdata, ref jumpnextline, ref padleftstr, ftfonttype, (detail), ref leftindex, typewith, FontNum, 打印指令, printLocation.left);
+                                getcontext(temp打印指令, setdata, ref jumpnextline, ref padleftstr, 81, (detail), ref leftindex, typewith, FontNum, 打印指令, printLocation.left);
                             }
                             fontsize = 字体(temp打印指令, fontsize, ftfonttype);
                             typewith = (oneitem.Ft_num ?? FontNum) - leftindex;
@@ -1761,6 +1764,7 @@ namespace DRAVAREX.PrintSheetCreate
                                     fontsize = 字体(temp打印指令, fontsize, ftfonttype);
                                     leftindex = TextHelper.Text_Length("  加料:");
                                     bool firstmemo = true;
+                                    bool dishdataset = dataset;
                                     foreach (var memo in valuematers)
                                     {
                                         if (!firstmemo)
@@ -1821,6 +1825,7 @@ namespace DRAVAREX.PrintSheetCreate
                                         AddAllCommand(打印指令, temp打印指令, setdata);
                                         leftindex = 0;
                                     }
+                                    dataset = dishdataset;
                                 }
                             }
 
