@@ -112,12 +112,13 @@ namespace DRAVAREX.Tests
         {
             // The bill settings (cybr_net_u_set) are the rows the program's schema upgrade seeds.
             // A bill (type 1), a summary (type 3) and a take-out (type 6), each with one dish.
+            // The take-out's dish has no returned count (NULL).
             foreach (int id in new[] { 3101, 3103, 3106 })
             {
                 DbFixture.Exec("insert into cybr_net_u_master (int_flowid, int_printid, ch_type, ch_billno, ch_payno, vch_tablename, int_person, num_cost, dt_bill_operdate, ch_printflag, int_print_projectid, togo_address) " +
                     "values (" + id + ", " + id + ", '" + (id % 10) + "', 'B26121300" + id + "', 'P26121300" + id + "', 'A01', 2, 76.00, getdate(), 'N', 31, 'Road 8')");
                 DbFixture.Exec("insert into cybr_net_u_orderdish (int_flowid, int_printid, int_orderflowid, int_id, ch_orderstate, ch_dishno, ch_dishname, ch_seriesname, vch_unitname, num_num, num_back, num_price, num_price_add, num_price_org) " +
-                    "values (" + id + ", " + id + ", 1, 1, '1', '10001', '红烧肉', '热菜', '份', 2, 0, 38, 0, 38)");
+                    "values (" + id + ", " + id + ", 1, 1, '1', '10001', '红烧肉', '热菜', '份', 2, " + (id == 3106 ? "null" : "0") + ", 38, 0, 38)");
             }
             var manager = new PrinterSheetTaskManager();
 

@@ -134,10 +134,10 @@ namespace PrinterMOD
 
         /// <summary>
         /// Amount still charged after returns: (num_num - num_back) * num_price + num_price_add.
-        /// For 3 ordered, 1 returned at 20 with 5 added, this is 2*20+5 = 45. Any null among these
-        /// columns throws on the casts.
+        /// For 3 ordered, 1 returned at 20 with 5 added, this is 2*20+5 = 45. A null num_back
+        /// counts as 0; any other null among these columns throws on the casts.
         /// </summary>
-        public decimal allmoneya { get { return ((decimal)this.num_num - (decimal)this.num_back) * (decimal)this.num_price + (decimal)this.num_price_add; } set { } }
+        public decimal allmoneya { get { return ((decimal)this.num_num - (this.num_back ?? 0)) * (decimal)this.num_price + (decimal)this.num_price_add; } set { } }
         /// <summary>
         /// Amount for the full ordered quantity, ignoring returns: 3*20+5 = 65 in the same example.
         /// </summary>
@@ -160,7 +160,7 @@ namespace PrinterMOD
         /// <summary>
         /// Original-price total after returns, with the same null behaviour as org_price_money1.
         /// </summary>
-        public decimal? org_price_moneya { get { return this.num_price_org * (this.num_num - this.num_back) + (decimal)this.num_price_add; } set { } }
+        public decimal? org_price_moneya { get { return this.num_price_org * (this.num_num - (this.num_back ?? 0)) + (decimal)this.num_price_add; } set { } }
         public decimal? plus_price_name { get; set; }
         private decimal mplus_price = 0;
         /// <summary>

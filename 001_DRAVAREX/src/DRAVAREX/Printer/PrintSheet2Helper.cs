@@ -84,6 +84,13 @@ namespace DRAVAREX.Printer
             // way, so printDetails can still pair returned lines with their extras.
             List<cybr_net_u_orderdish> fixorders = ReSetOrders(netOrderDishs, getSets, netMaster.ch_type.ToString());
             List<cybr_net_u_orderdish_memo> fixmemos = ReSetMemos(netMemos, getSets);
+            // A return slip keeps its dishes unsplit under their own ids, so only the returned
+            // part of each split memo is kept, under the dish's id.
+            if (netMaster.ch_type == '4' && getSets["backflag"] == "Y")
+            {
+                fixmemos.RemoveAll(query => query.int_id > 0 && query.num_back != null && query.num_back > 0);
+                fixmemos.ForEach(query => { if (query.int_id < 0) { query.int_id = query.int_id * (-1); } });
+            }
             #endregion
 
             #region 构造分类汇总
@@ -224,7 +231,7 @@ namespace DRAVAREX.Printer
 
                 // Without a split, the kept count is num_num minus num_back. For example, 3
                 // ordered with 1 returned gives 2. The amount uses the net allmoneya fields.
-                order.allnum = order.num_num - order.num_back;
+                order.allnum = order.num_num - (order.num_back == null ? 0 : order.num_back.Value);
 
                 order.allmoney = decimal.Parse(order.allmoneya.ToString("0.##"));
 
@@ -589,14 +596,14 @@ namespace DRAVAREX.Printer
                         break;
                     case 3:
                         // Mode 3 treats amounts between -1 and 0.5 as 0, so the whole amount is
-                        // removed. Any other amount rounds to 0.1 as in mode 2.
+                        // removed. Any other amount rounds to whole units.
                         if (currentmoney > -1 && currentmoney < 0.5m)
                         {
                             numberZero = 0;
                         }
                         else
                         {
-                            numberZero = Math.Round(currentmoney, 1, MidpointRounding.AwayFromZero);
+                            numberZero = Math.Round(currentmoney, 0, MidpointRounding.AwayFromZero);
                         }
                         break;
                     case 4:
