@@ -133,12 +133,6 @@ namespace DRAVAREX.Printer
             comPort.RtsEnable = true;
 
             comPort.DtrEnable = true;
-            // Finalization of the base stream is suppressed when ComPrintMode is 1. ClosePort
-            // re-registers it under the same setting, so the two must stay paired.
-            if (DRAVAREX.Common.Settings.Instance.ComPrintMode == 1)
-            {
-                GC.SuppressFinalize(comPort.BaseStream);
-            }
 		}
 
         public bool IsOpen
@@ -173,6 +167,12 @@ namespace DRAVAREX.Printer
             comPort.RtsEnable = true;
             comPort.DtrEnable = true;
             comPort.Open();
+            // Finalization of the base stream is suppressed when ComPrintMode is 1. ClosePort
+            // re-registers it under the same setting, so the two must stay paired.
+            if (DRAVAREX.Common.Settings.Instance.ComPrintMode == 1)
+            {
+                GC.SuppressFinalize(comPort.BaseStream);
+            }
         }
 
 		public void ClosePort()
@@ -182,7 +182,7 @@ namespace DRAVAREX.Printer
                 //GC.ReRegisterForFinalize 如果之前　未调用_SuppressFinalize 方法导致内存泄露的话,这时候手动回收资源
                 if (DRAVAREX.Common.Settings.Instance.ComPrintMode == 1)
                 {
-                    // Undoes the SuppressFinalize done in the constructor before closing. Any
+                    // Undoes the SuppressFinalize done in OpenPort before closing. Any
                     // exception on close is swallowed, so ClosePort never throws.
                     GC.ReRegisterForFinalize(comPort.BaseStream);
                 }
@@ -377,7 +377,8 @@ namespace DRAVAREX.Printer
             {
                 try
                 {
-                    ReceiveNum = comPort.Read(ReceiveBuffer, 0, ReceiveData.Length);
+                    ReceiveNum = 0;
+                    ReceiveNum = comPort.Read(ReceiveBuffer, 0, Math.Min(ReceiveBuffer.Length, ReceiveDataSize - num));
                 }
                 catch (TimeoutException)
                 {
