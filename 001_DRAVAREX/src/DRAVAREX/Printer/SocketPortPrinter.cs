@@ -349,11 +349,12 @@ namespace DRAVAREX.Printer
                     var states = _printorder.获取当前状态(_data);
                     if (states == null)
                     {
-                        // Once any reply is unknown or forbids printing, the result stays false
-                        // for the rest of the walk.
+                        // An unknown reply ends the walk with false. Once a reply forbids printing,
+                        // the result stays false for the rest of the walk.
                         isretun = false;
                         SendCurrentState(_getstate, _printorder.获取打印指令(null),
                             "当前返回状态未知?" + HexBytes.ByteToHex(_data), DateTime.Now, Printer.PrintMsgType.Unrecognized);
+                        break;
             
                     }
                     else
@@ -366,6 +367,11 @@ namespace DRAVAREX.Printer
                         if (isretun) { isretun = _printorder.可以打印(states); }
                         php = 打印机状态机.下一个打印命令(php, 打印机状态命令集合, states);
                     }
+                }
+                else
+                {
+                    SendCurrentState(_getstate, "获取指令", "获取指令失败", DateTime.Now, Printer.PrintMsgType.ErrorMsg);
+                    return false;
                 }
             } while (php != null && ((php.命令 ?? "").Trim().Length > 0 || (php.步骤命令 != null && php.步骤命令.Count > 0)));
             return isretun;
