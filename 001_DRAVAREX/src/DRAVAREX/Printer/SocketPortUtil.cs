@@ -51,14 +51,13 @@ namespace DRAVAREX.Printer
 
 
         /// <summary>
-        /// Reads currentSocket directly, so this property needs a socket to exist, which OpenPort
-        /// provides.
+        /// Reads currentSocket directly, and reports false when no socket is held.
         /// </summary>
         public bool IsOpen
         {
             get
             {
-                return currentSocket.Connected;
+                return currentSocket != null && currentSocket.Connected;
             }
         }
 
