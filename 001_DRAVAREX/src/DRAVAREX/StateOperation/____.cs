@@ -236,7 +236,7 @@ namespace DRAVAREX.StateOperation
             {
                 if (byte.TryParse(item, out temp))
                 {
-                    temp_result &= temp;
+                    temp_result |= temp;
                 }
             }
             return 指令 + HexBytes.ByteToHex(new byte[] { temp_result });
