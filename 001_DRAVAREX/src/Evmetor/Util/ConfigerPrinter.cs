@@ -111,7 +111,7 @@ namespace Evmetor.Util
                     _StopBit = "One";
                     break;
                 case "2":
-                    _StopBit = "SeventBits";
+                    _StopBit = "OnePointFive";
                     break;
                 case "3":
                     _StopBit = "Two";
@@ -260,7 +260,7 @@ namespace Evmetor.Util
                     _StopBit = "One";
                     break;
                 case "2":
-                    _StopBit = "SeventBits";
+                    _StopBit = "OnePointFive";
                     break;
                 case "3":
                     _StopBit = "Two";
