@@ -613,11 +613,10 @@ namespace PrinterMOD
         }
         
         /// <summary>
-        /// This is the version member. On update and delete, LINQ to SQL checks concurrency by this
-        /// column together with the key instead of each column's UpdateCheck. After insert and
-        /// update it reads the value back from the database, replacing whatever was set here.
+        /// An ordinary data column. The value set here is written on insert and update like the
+        /// other mapped columns.
         /// </summary>
-        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_num_suitflag", DbType="Decimal(10,2)", IsVersion=true)]
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_num_suitflag", DbType="Decimal(10,2)", UpdateCheck=UpdateCheck.Never)]
         public System.Nullable<decimal> num_suitflag
         {
             get
@@ -637,8 +636,7 @@ namespace PrinterMOD
         
         /// <summary>
         /// No UpdateCheck is given here, so it defaults to Always, unlike the Never on most
-        /// columns. With num_suitflag as the version member, this per-column check is not used on
-        /// update.
+        /// columns. Its original value is compared on update and delete.
         /// </summary>
         [global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_num_suitflag_price", DbType="Decimal(10,2)")]
         public System.Nullable<decimal> num_suitflag_price
