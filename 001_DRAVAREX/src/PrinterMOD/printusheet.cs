@@ -166,7 +166,7 @@ namespace PrinterMOD
         /// <summary>
         /// Difference from the original price after returns, read from org_price_money, which must
         /// already be set or the cast throws. A non-present line with a discount also adds
-        /// allmoney1*(100-int_discount)/100. For a present line ('Y') the whole org_price_money is
+        /// allmoneya*(100-int_discount)/100. For a present line ('Y') the whole org_price_money is
         /// returned instead. The setter only stores a field that the getter never reads.
         /// </summary>
         public decimal plus_pricea
@@ -177,7 +177,7 @@ namespace PrinterMOD
                 if (int_discount != null)
                     if (ch_presentflag == 'N')
                     {
-                        m = m + allmoney1 * (decimal)(100 - (decimal)int_discount) * ((decimal)0.01);
+                        m = m + allmoneya * (decimal)(100 - (decimal)int_discount) * ((decimal)0.01);
 
                     }
                 if (ch_presentflag == 'Y')
