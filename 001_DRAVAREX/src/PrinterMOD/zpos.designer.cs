@@ -444,7 +444,8 @@ namespace PrinterMOD
 			{
                 if ((mch_flowno == null ? "" : mch_flowno.Trim())=="")
                 {
-                    mch_flowno =ch_billno.Trim().Substring(ch_billno.Trim().Length - 5);
+                    string billno = ch_billno == null ? "" : ch_billno.Trim();
+                    mch_flowno = billno.Length >= 5 ? billno.Substring(billno.Length - 5) : billno;
                 }
                 return mch_flowno;
 			}
