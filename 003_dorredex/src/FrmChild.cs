@@ -18,6 +18,7 @@ namespace dorredex
         {
             InitializeComponent();
             this.KeyPreview = true;
+            _isCancel = true;
         }
 
         protected virtual void btnOK_Click(object sender, EventArgs e)
