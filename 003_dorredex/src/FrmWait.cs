@@ -323,12 +323,15 @@ namespace dorredex
                             if (r.trade_status == "TRADE_CLOSED")//查得交易已经关闭(超时未付或者用户取消)
                             {
                                 _trade_status = GParam.TradeStatus.TRADE_CLOSED;
+                                timer1.Enabled = false;
+                                this.Close();
+                                return;
                             }
-                            else if ((r.trade_status == "TRADE_FINISHED" || r.trade_status == "TRADE_PENDING"))//TRADE_PENDING：等待卖家收款（买家付款后，如果卖家账号被冻结）
+                            else if (r.trade_status == "TRADE_PENDING")//TRADE_PENDING：等待卖家收款（买家付款后，如果卖家账号被冻结）
                             {
                                 _trade_status = GParam.TradeStatus.TRADE_BUSY;
                             }
-                            else if (r.trade_status == "TRADE_SUCCESS")//交易支付成功
+                            else if (r.trade_status == "TRADE_SUCCESS" || r.trade_status == "TRADE_FINISHED")//交易支付成功
                             {
                                 FrmPayBarCode._returnMoney = FrmPayBarCode.payinfo.pay_amt;
                                 FrmPayBarCode._returnMemo = FrmPayBarCode.payinfo.flow_no;
