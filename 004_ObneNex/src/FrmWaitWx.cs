@@ -100,8 +100,8 @@ namespace ObneNex
                 this.WindowState = FormWindowState.Maximized;
                 int l, t;
                 decimal left = (decimal)(this.Width - this.pnlMain.Width) / 2;
-                l = int.Parse(left.ToString("N0"));
-                t = int.Parse((Convert.ToDecimal(this.Height - this.pnlMain.Height) / 2).ToString("N0"));
+                l = int.Parse(left.ToString("F0"));
+                t = int.Parse((Convert.ToDecimal(this.Height - this.pnlMain.Height) / 2).ToString("F0"));
                 this.pnlMain.Location = new Point(l, t);
             }
             if (_TradeType == MyTradeType.pay)
@@ -847,7 +847,7 @@ namespace ObneNex
             bpay.req_time = DateTime.Now.ToString();
             string jsonDevChk = JsonConvert.SerializeObject(bpay);
             string _ip = payinfo.server_ip;
-            string posturl = "http://" + _ip + ":18911" + "/PayServer/nettest";
+            string posturl = "http://" + _ip + ":" + GParam.serverPort + "/PayServer/nettest";
             GLog.WLog("检查网络开始");
             string inreq = MU.HttpReq(posturl, jsonDevChk, payinfo.TestNetTimeOut);
             GLog.WLog("检查网络结束:" + inreq);
@@ -873,7 +873,7 @@ namespace ObneNex
                 string _ip = payinfo.server_ip;
                 string txtRst = string.Empty;
                 GLog.WLog("开始close");
-                string posturl = "http://" + _ip + ":18911" + "/PayServer/AlipayV2close";
+                string posturl = "http://" + _ip + ":" + GParam.serverPort + "/PayServer/AlipayV2close";
                 txtRst = MU.HttpReq(posturl, jsonDevChk);
                 GLog.WLog("close结束，结果：" + txtRst);
                 AlipayV2CloseResult queryReturn = JsonConvert.DeserializeObject<AlipayV2CloseResult>(txtRst);
