@@ -376,10 +376,10 @@ namespace DalreVo
             // The size has to be set before Left and Top, which are derived from it.
             this.Size = new Size(404, 386);
             this.StartPosition = FormStartPosition.Manual;
-            // The "N0" round-trip rounds half the free width to a whole pixel. For a 1366-pixel
+            // The "F0" round-trip rounds half the free width to a whole pixel. For a 1366-pixel
             // work area and the 404-pixel form set above, (1366 - 404) / 2 = 481.
-            this.Left = int.Parse((((decimal)(Screen.PrimaryScreen.WorkingArea.Width - base.Width)) / 2M).ToString("N0"));
-            this.Top = int.Parse((((decimal)(Screen.PrimaryScreen.WorkingArea.Height - base.Height)) / 2M).ToString("N0"));
+            this.Left = int.Parse((((decimal)(Screen.PrimaryScreen.WorkingArea.Width - base.Width)) / 2M).ToString("F0"));
+            this.Top = int.Parse((((decimal)(Screen.PrimaryScreen.WorkingArea.Height - base.Height)) / 2M).ToString("F0"));
 
         }
         //
@@ -495,8 +495,8 @@ namespace DalreVo
                     this.WindowState = FormWindowState.Maximized;
                     int w = this.Width;
                     int h = this.Height;
-                    int left = int.Parse((((decimal)(w - this.pnlMain.Width)) / 2M).ToString("N0"));
-                    int top = int.Parse((((decimal)(h - this.pnlMain.Height)) / 2M).ToString("N0"));
+                    int left = int.Parse((((decimal)(w - this.pnlMain.Width)) / 2M).ToString("F0"));
+                    int top = int.Parse((((decimal)(h - this.pnlMain.Height)) / 2M).ToString("F0"));
                     this.pnlMain.Location = new Point(left, top);
                 }
                 #endregion
@@ -1089,6 +1089,10 @@ namespace DalreVo
                 if (string.IsNullOrEmpty(sb.ToString()))
                 {
                     MU.ShowOK_top("参数为空。(MakeModel)");
+                    CopyModel.appid = "";
+                    CopyModel.mch_id = "";
+                    CopyModel.sub_mch_id = "";
+                    CopyModel.key = "";
                     return CopyModel;
                 }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -50,6 +52,29 @@ namespace QuariRel.Tests
             Assert.Equal(new object[] { 1, 1, otn }, new object[] { (int)r["wxpay_tradeflag"], (int)r["PayClientOperType"], (string)r["out_trade_no"] });
             r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "04;total_fee=300", p => Till.Xdo(Window, null, "Escape"));
             Assert.Equal(0, (int)r["wxpay_tradeflag"]);
+        }
+
+        /// <summary>The window centres itself on half the free width, over 1000 pixels on its own 2800-pixel screen.</summary>
+        [Fact]
+        public void Type0Sale_WindowOpensOnAWideScreen()
+        {
+            string display = Environment.GetEnvironmentVariable("DISPLAY");
+            File.Delete("/tmp/.X11-unix/X77");
+            using (Process screen = Process.Start("Xvfb", ":77 -screen 0 2800x900x24"))
+            {
+                try
+                {
+                    for (int i = 0; i < 50 && !File.Exists("/tmp/.X11-unix/X77"); i++) Thread.Sleep(100);
+                    Environment.SetEnvironmentVariable("DISPLAY", ":77");
+                    JObject r = till.Wx("interface_type=0;sell_way=A;flow_no=" + Flow + "21;total_fee=300", p => Till.Xdo(Window, null, "Escape"));
+                    Assert.Equal(0, (int)r["wxpay_tradeflag"]);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("DISPLAY", display);
+                    screen.Kill();
+                }
+            }
         }
 
         [Fact]
