@@ -304,8 +304,8 @@ namespace DalreVo
                 if (!string.IsNullOrEmpty(GParam.WindowMax) && GParam.WindowMax == "1")
                 {
                     this.WindowState = FormWindowState.Maximized;
-                    int x = int.Parse(((decimal)(this.Width - pnlMain.Width) / 2).ToString("N0"));
-                    int y = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2).ToString("N0"));
+                    int x = int.Parse(((decimal)(this.Width - pnlMain.Width) / 2).ToString("F0"));
+                    int y = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2).ToString("F0"));
                     pnlMain.Location = new Point(x, y);
                 }
 
@@ -830,7 +830,7 @@ namespace DalreVo
                     DelLast();
                     LabelReturnMsg = "支付失败:  " + retinfo.err_code_des +
                         " (" + retinfo.err_code + ")";
-                    if (retinfo.err_code.ToUpper() == "AUTHCODEEXPIRE")
+                    if (!string.IsNullOrEmpty(retinfo.err_code) && retinfo.err_code.ToUpper() == "AUTHCODEEXPIRE")
                     {
                         LabelReturnMsg = "支付失败:条码错误，请重新输入！(" + retinfo.err_code_des + ")";
                     }
