@@ -284,8 +284,8 @@ namespace ObneNex
                 MU.ShowOK_top("FrmMain:" + ex.Message);
             }
             base.StartPosition = FormStartPosition.Manual;
-            base.Left = int.Parse(((decimal) (Screen.PrimaryScreen.WorkingArea.Width - base.Width) / 2M).ToString("N0"));
-            base.Top = int.Parse(((decimal) (Screen.PrimaryScreen.WorkingArea.Height - base.Height) / 2M).ToString("N0"));
+            base.Left = int.Parse(((decimal) (Screen.PrimaryScreen.WorkingArea.Width - base.Width) / 2M).ToString("F0"));
+            base.Top = int.Parse(((decimal) (Screen.PrimaryScreen.WorkingArea.Height - base.Height) / 2M).ToString("F0"));
         }
 
         private void FrmMain_Load(object sender, EventArgs e)
@@ -440,8 +440,8 @@ namespace ObneNex
                     base.WindowState = FormWindowState.Maximized;
                     width = base.Width;
                     height = base.Height;
-                    num3 = int.Parse((((decimal) (width - this.pnlMain.Width)) / 2M).ToString("N0"));
-                    num4 = int.Parse((((decimal) (height - this.pnlMain.Height)) / 2M).ToString("N0"));
+                    num3 = int.Parse((((decimal) (width - this.pnlMain.Width)) / 2M).ToString("F0"));
+                    num4 = int.Parse((((decimal) (height - this.pnlMain.Height)) / 2M).ToString("F0"));
                     this.pnlMain.Location = new Point(num3, num4);
                 }
                 base.TopMost = true;
@@ -694,6 +694,9 @@ namespace ObneNex
                 if (string.IsNullOrEmpty(outData.ToString()))
                 {
                     MU.ShowOK_top("参数为空。(MakeModel)");
+                    info.app_id = null;
+                    info.privite_key_str = null;
+                    info.privite_key_str_p1 = null;
                     return info;
                 }
             }
