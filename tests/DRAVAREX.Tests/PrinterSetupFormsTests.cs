@@ -150,6 +150,28 @@ namespace DRAVAREX.Tests
         }
 
         [Fact]
+        public void Area_scheme_whose_save_fails_keeps_its_name_and_zones()
+        {
+            new ProjectAreaSet().InsertOrUpdate(new cybr_cp_area { int_areaid = 1202, vch_name = "厨房" });
+            DbFixture.Exec("delete from cybr_cp_area_detail where int_areaid = 1202");
+            DbFixture.Exec("insert into cybr_cp_area_detail(int_areaid,ch_areano,int_id) values(1202,'Z1',961)");
+            using (PrinterAreaSet form = new PrinterAreaSet())
+            {
+                form.Show();
+                DataGridView grid = F<DataGridView>(form, "dataGridView1");
+                Select(grid, r => ((cybr_cp_area)r).int_areaid == 1202);
+                grid.CurrentCell = grid.CurrentRow.Cells[1];
+                grid.BeginEdit(true);
+                // A name longer than the column is refused by the database; its message is closed.
+                grid.EditingControl.Text = new string('A', 31);
+                FormatEditorTests.ClickAndAnswer(F<Button>(form, "btnSave"), DialogResult.OK);
+            }
+            Assert.Equal("厨房", new ProjectAreaSet().FirstOrDefault(a => a.int_areaid == 1202).vch_name);
+            Assert.Single(new ProjectAreaDetailSet().All(), z => z.int_areaid == 1202);
+            new ProjectAreaSet().Delete(a => a.int_areaid == 1202);
+        }
+
+        [Fact]
         public void Table_printers_are_set_for_one_table_then_for_an_area()
         {
             Project(971, "收银");

@@ -52,12 +52,12 @@ namespace DRAVAREX.PrinterSet
         /// <summary>
         /// 取消新增
         /// </summary>
-        private bool CancelNew()
+        private bool CancelNew(int point)
         {
             int oldCount = currentBindData.Count;
-            // This assumes that any pending new row is the last one. If the count does not change,
-            // there was no new row to cancel.
-            currentBindData.CancelNew(currentBindData.Count - 1);
+            // Only a pending new row at point is cancelled. If the count does not change, the row
+            // at point was not a new one.
+            currentBindData.CancelNew(point);
             if (currentBindData.Count == 0)
             {
                 // With no rows left, a blank row is added and the list reloaded, so the grid still
@@ -91,6 +91,10 @@ namespace DRAVAREX.PrinterSet
         {
             using (PrinterSetContext context = new PrinterSetContext())
             {
+                // The delete and the inserts are one transaction, so a failed save leaves the
+                // stored area and its zone links as they were.
+                context.Connection.Open();
+                context.Transaction = context.Connection.BeginTransaction();
                 // A new area has no id yet: it takes the next one, before the id is read.
                 if (currentBindData[point].int_areaid == 0)
                 {
@@ -109,6 +113,7 @@ namespace DRAVAREX.PrinterSet
                 }
                 context.cybr_cp_area_detail.InsertAllOnSubmit(details);
                 context.SubmitChanges();
+                context.Transaction.Commit();
             }
             // A saved new row is no longer pending, so a later delete removes it from the store.
             currentBindData.EndNew(point);
@@ -118,7 +123,7 @@ namespace DRAVAREX.PrinterSet
         /// </summary>
         public void DelDataByPoint(int point)
         {
-            if (!CancelNew())
+            if (!CancelNew(point))
             {
                 DRAVAREX.BLL.ProjectAreaSet areaSet = new DRAVAREX.BLL.ProjectAreaSet();
                 areaSet.Delete(query => query.int_areaid == currentBindData[point].int_areaid);
