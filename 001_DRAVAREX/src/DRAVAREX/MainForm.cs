@@ -133,10 +133,14 @@ namespace DRAVAREX
             catch (UnauthorizedAccessException od)
             {
                 // The administrator hint is shown only when the message text mentions the
-                // registry. Any other access error is swallowed silently.
+                // registry. Any other access error is shown as it is.
                 if (od.ToString().IndexOf("注册表") >0)
                 {
                     MessageBox.Show("请使用管理员权限运行此程序!");
+                }
+                else
+                {
+                    MessageBox.Show(od.ToString());
                 }
             }
             catch (SqlException myException)
@@ -592,6 +596,8 @@ namespace DRAVAREX
             string sMsg;
             var psStyle = new StringBuilder();
             var infoTest1 = EvmetorFileAccess2.GetTaskById(10, out sMsg) as List<Printer.Printer.PirntCommands>;
+            // With no task 10, or one that is not a command list, there is nothing to show.
+            if (infoTest1 == null) return;
 
             // Only commands marked as content are joined into the displayed text.
             foreach (var cmd in infoTest1)
